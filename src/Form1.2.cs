@@ -4,9 +4,8 @@ using System.ComponentModel;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using AppResources;
+using StringResources = StringTable.Strings;
 using Domino;
-using Licensing;
 using Storage;
 
 namespace NSFtoMBOX
@@ -33,10 +32,10 @@ namespace NSFtoMBOX
 				catch (Exception)
 				{
 				}
-				ExportSettingsState = new EntryStore();
+				ExportSettingsState = new ResultStore();
 				if (SelectedFolderName.IndexOf(StringResources.GetString2(4852)) != -1)
 				{
-					ImportViewEntries(SelectedFolderName);
+					LoadViewEntries(SelectedFolderName);
 				}
 				else if (SelectedFolderName.IndexOf(StringResources.GetString2(4870)) != -1)
 				{
@@ -183,7 +182,7 @@ namespace NSFtoMBOX
 						{
 							RefreshItemList();
 						});
-						currentRecord = new ExportRecord();
+						currentRecord = new Models.MailRecord();
 						currentRecord.Number = displaynumstr;
 						currentRecord.Content = bodycontents;
 						currentRecord.Subject = tpsenderid;
@@ -297,7 +296,7 @@ namespace NSFtoMBOX
 						{
 							RefreshItemListView();
 						});
-						currentRecord = new ExportRecord();
+						currentRecord = new Models.MailRecord();
 						currentRecord.Number = displaynumstr;
 						currentRecord.Content = mqMsgId;
 						currentRecord.FromName = mpFromnamestr;

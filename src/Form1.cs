@@ -389,7 +389,7 @@ namespace NSFtoMBOX
 			this.ActivateButton.Text = StringTable.Strings.GetString2(1900);
 			this.ActivateButton.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
 			this.ActivateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.ActivateButton.Click += new System.EventHandler(this.OnActivateButtonClick);
+			this.ActivateButton.Click += new System.EventHandler(this.OnActivationMenuClick);
 			this.separator4.Name = StringTable.Strings.GetString2(1920);
 			this.separator4.Size = new System.Drawing.Size(6, 73);
 			this.stopButton.AutoSize = false;

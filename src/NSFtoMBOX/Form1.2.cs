@@ -41,9 +41,9 @@ namespace NSFtoMBOX
             AttachmentList attachment;
 
             try {
-                if (ExportSettingsState.bR4H9LfvBN() > 0)
+                if (ExportSettingsState.Count() > 0)
                 {
-                    ExportSettingsState.cHdHhnLN0V();
+                    ExportSettingsState.Clear();
                 }
 
 
@@ -287,21 +287,21 @@ namespace NSFtoMBOX
                         });
                         ItemList.Invoke(new MethodInvoker(RepaintItemList));
                         currentRecord = new Models.MailRecord();
-                        currentRecord.NA92WyOd6I = schleife;
-                        currentRecord.crn2Mwnair = sender;
-                        currentRecord.uWD2D5Ocju = recipients;
-                        currentRecord.GXA2CguEDy = copyTo;
-                        currentRecord.yM82EN1LNI = blindCopyTo;
-                        currentRecord.Fds23yyR3B = subject;
-                        currentRecord.si02T4LKhs = htmlBody;
-                        currentRecord.ORc2hdG1q3 = textBody;
-                        currentRecord.KZL2A06sKs = messageId;
-                        currentRecord.uJf24NeIfu = attachmentNames;
+                        currentRecord.Number = schleife;
+                        currentRecord.FromName = sender;
+                        currentRecord.Recipients = recipients;
+                        currentRecord.CopyTo = copyTo;
+                        currentRecord.BlindCopyTo = blindCopyTo;
+                        currentRecord.Subject = subject;
+                        currentRecord.HtmlBody = htmlBody;
+                        currentRecord.Content = textBody;
+                        currentRecord.MessageId = messageId;
+                        currentRecord.AttachmentNames = attachmentNames;
                         if (attachments.Count > 0)
                         {
-                            currentRecord.pyK29deDLy.Add(attachments);
+                            currentRecord.Attachments.Add(attachments);
                         }
-                        ExportSettingsState.si3H4XwmD5(currentRecord);
+                        ExportSettingsState.Add(currentRecord);
                         progressBar.Value = schleife;
                     }
                 }
@@ -373,7 +373,7 @@ namespace NSFtoMBOX
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static string ConvertToDisplayString(object value)
+        public string ConvertToDisplayString(object value)
         {
 
             if (value == null)

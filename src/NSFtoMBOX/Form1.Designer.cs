@@ -20,7 +20,7 @@ namespace NSFtoMBOX
         private System.Windows.Forms.OpenFileDialog openDialog;
         private System.Windows.Forms.Label sourceLabel;
         private System.Windows.Forms.Label destinationLabel;
-        private System.Windows.Forms.Label fileLabel;
+        private System.Windows.Forms.Label pathCaptionLabel;
         private System.Windows.Forms.Label progressLabel;
         private System.Windows.Forms.Label pathLabel;
         private System.Windows.Forms.Label sizeLabel;
@@ -39,7 +39,7 @@ namespace NSFtoMBOX
         private System.Windows.Forms.ToolStripSeparator separator3;
         private System.Windows.Forms.ToolStripButton exitButton;
         private System.Windows.Forms.ToolStripProgressBar progressBar;
-        private System.Windows.Forms.ToolStripStatusLabel statusInfoLabel;
+        private System.Windows.Forms.ToolStripStatusLabel statusSpacerLabel;
         private System.Windows.Forms.ToolStripStatusLabel StatusLabel;
         private System.Windows.Forms.SplitContainer contentSplitContainer;
         private System.Windows.Forms.Label infoLabel;
@@ -48,7 +48,7 @@ namespace NSFtoMBOX
         private System.Windows.Forms.Label outputLabel;
         private System.Windows.Forms.Label versionLabel;
         private System.Windows.Forms.ToolStripMenuItem helpMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem helpContentsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem optionsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ActivateMenuItem;

@@ -12,7 +12,7 @@ namespace NSFtoMBOX
         {
             try
             {
-                if (this.ExportSettingsState.GetCount() > 0)
+                if (this.ExportSettingsState.Count() > 0)
                 {
                     this.ExportSettingsState.Clear();
                 }
@@ -184,7 +184,7 @@ namespace NSFtoMBOX
                             this.ItemList.Invoke(new MethodInvoker(itemAdder.AddItem));
                             this.ItemList.Invoke(new MethodInvoker(this.RedrawItemList));
                             this.currentRecord = new Models.MailRecord();
-                            this.currentRecord.Index = i;
+                            this.currentRecord.Number = i;
                             this.currentRecord.Field02 = field02;
                             this.currentRecord.Field03 = field03;
                             this.currentRecord.Field04 = field04;

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Threading;
 using Domino;
 using System.Reflection;
+using System.Linq;
 
 namespace NSFtoMBOX
 {
@@ -311,7 +312,7 @@ namespace NSFtoMBOX
 				}
 				progressBar.Value = 0;
 				StatusLabel.Text = "";
-				folderTree.Invoke(new MethodInvoker(EndUpdateTreeView));
+				folderTree.Invoke(new MethodInvoker(EndTreeUpdate));
 				LoadingLabel.Invoke(new MethodInvoker(HideStatusLabel));
 				this.Enabled = true;
 				MessageBox.Show(StringTable.Strings.GetString2(4800));
@@ -456,7 +457,46 @@ namespace NSFtoMBOX
 			{
 				MessageBox.Show(except.Message.ToString());
 			}
-		}		
+		}
+
+		private void ShowSelectedMessage(object sender, System.EventArgs e)
+		{
+			pathLabel.Text = "";
+			progressLabel.Text = "";
+			sizeLabel.Text = "";
+			logBox.Text = "";
+			messageBrowser.DocumentText = "";
+			IconListView.Items.Clear();
+			if (ItemList.SelectedIndices.Count == 0 || ItemList.SelectedIndices[0] >= ExportSettingsState.Count())
+			{
+				return;
+			}
+			Models.MailRecord record = ExportSettingsState.Retrieve(ItemList.SelectedIndices[0]);
+			string text = record.Content;
+			if (record.HtmlBody == null)
+			{
+				// not a mail: show every field the loader stored
+				text = string.Join(Environment.NewLine, typeof(Models.MailRecord).GetProperties()
+					.Where(p => p.PropertyType == typeof(string) && p.Name != "AttachmentNames")
+					.Select(p => (string)p.GetValue(record)).Where(v => !string.IsNullOrEmpty(v)).ToArray());
+			}
+			else if (text == "")
+			{
+				text = CleanMessageText(record.HtmlBody);
+			}
+			pathLabel.Text = record.FromName ?? record.Content ?? (record.Field26 == "" ? record.Field46 : record.Field26);
+			progressLabel.Text = record.MessageId;
+			sizeLabel.Text = record.Subject;
+			logBox.Text = text;
+			messageBrowser.DocumentText = string.IsNullOrEmpty(record.HtmlBody) ? text : record.HtmlBody;
+			foreach (string name in (record.AttachmentNames ?? "").Split(';'))
+			{
+				if (name != "")
+				{
+					IconListView.Items.Add(name);
+				}
+			}
+		}
 	}
 	
 }
