@@ -200,6 +200,7 @@ namespace NSFtoMBOX
             try
             {
                 Enablebuttons(false);
+                savePath = mboxPath.Text;
                 OkBtn.Invoke(new MethodInvoker(delegate { OkBtn.Text = "Stop"; }));
                 for (int j = 0; j < defolderlist.Count; j++)
                 {
@@ -208,9 +209,9 @@ namespace NSFtoMBOX
 
                     FolderList selectFolder = defolderlist.Retrieve(j);
                     string ExportTreeLink = selectFolder.folderpath;
-                    ExportTreeLink = ExportTreeLink.Replace(":", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"\", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"/", "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4088), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4738), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4744), "");
                     TreeNode ftt = GetNodeFromPath(tv_selectmailboxes.Nodes, ExportTreeLink);
                     if (ftt != null && ftt.Checked)
                     {
@@ -225,9 +226,9 @@ namespace NSFtoMBOX
 
                     FolderList selectFolder = sysdefolderlist.Retrieve(j);
                     string ExportTreeLink = selectFolder.folderpath;
-                    ExportTreeLink = ExportTreeLink.Replace(":", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"\", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"/", "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4088), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4738), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4744), "");
                     if (ExportTreeLink.IndexOf(@"FreeBusy") != -1)
                     {
                         ExportTreeLink = ExportTreeLink.Replace("(FreeBusy Data)", "");
@@ -247,9 +248,9 @@ namespace NSFtoMBOX
 
                     FolderList selectFolder = userdefolderlist.Retrieve(j);
                     string ExportTreeLink = selectFolder.folderpath;
-                    ExportTreeLink = ExportTreeLink.Replace(":", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"\", "");
-                    ExportTreeLink = ExportTreeLink.Replace(@"/", "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4088), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4738), "");
+                    ExportTreeLink = ExportTreeLink.Replace(StringTable.Strings.GetString2(4744), "");
                     TreeNode ftt = GetNodeFromPath(tv_selectmailboxes.Nodes, ExportTreeLink);
                     if (ftt != null && ftt.Checked)
                     {
@@ -280,23 +281,23 @@ namespace NSFtoMBOX
         public void Export_Data(string path)
         {
             string nsffolder = path;
-            if (nsffolder.IndexOf("($Inbox)") != -1)
+            if (nsffolder.IndexOf(StringTable.Strings.GetString2(4852)) != -1)
             {
                 NsfMailToMboxConvertor(nsffolder);
             }
-            else if (nsffolder.IndexOf("(Inbox)") != -1)
+            else if (nsffolder.IndexOf(StringTable.Strings.GetString2(4870)) != -1)
             {
                 NsfMailInboxToMboxConvertor(nsffolder);
             }
-            else if (nsffolder == "Inbox")
+            else if (nsffolder == StringTable.Strings.GetString2(4430))
             {
                 NsfMailInboxToMboxConvertor(nsffolder);
             }
-            else if (nsffolder.IndexOf("(Drafts)") != -1)
+            else if (nsffolder.IndexOf(StringTable.Strings.GetString2(4890)) != -1)
             {
                 NsfDraftsToMBOXConvertor(nsffolder);
             }
-            else if (nsffolder.IndexOf("(FreeBusy Data)") != -1)
+            else if (nsffolder.IndexOf(StringTable.Strings.GetString2(4750)) != -1)
             {
                 NsfDraftsToMBOXConvertor(nsffolder);
             }
@@ -431,6 +432,7 @@ namespace NSFtoMBOX
                     }
                     if (MailType == StringTable.Strings.GetString2(14102))
                     {
+                        Directory.CreateDirectory(Path.GetDirectoryName(exportfile));
                         exportWriter = new StreamWriter(exportfile);
                         line = StringTable.Strings.GetString2(14112);
                         line += Environment.NewLine;

@@ -16,13 +16,21 @@ namespace Mail
 
     public class MailboxAddress
     {
-        internal readonly MimeKit.MailboxAddress Address;
+        internal readonly string Text;
 
         public MailboxAddress(string emailAddress) : this("", emailAddress) { }
 
         public MailboxAddress(string displayName, string emailAddress)
         {
-            Address = new MimeKit.MailboxAddress(displayName.Trim(), emailAddress.Trim());
+            try
+            {
+                Text = new MimeKit.MailboxAddress(displayName.Trim(), emailAddress.Trim()).ToString(true);
+            }
+            catch (MimeKit.ParseException)
+            {
+                // a name that is no mail address (a Notes name, say) is written as it is given
+                Text = (displayName.Trim() + " " + emailAddress.Trim()).Trim();
+            }
         }
     }
 
@@ -108,8 +116,8 @@ namespace Mail
         public void ToFile(string fileName)
         {
             MimeKit.MimeMessage message = new MimeKit.MimeMessage();
-            AddAll(message.To, MainEntity.To);
-            AddAll(message.From, MainEntity.From);
+            SetAddresses(message, MimeKit.HeaderId.To, MainEntity.To);
+            SetAddresses(message, MimeKit.HeaderId.From, MainEntity.From);
             if (MainEntity.Date != default(DateTime))
             {
                 message.Date = MainEntity.Date;
@@ -119,11 +127,11 @@ namespace Mail
             message.WriteTo(fileName);
         }
 
-        private static void AddAll(MimeKit.InternetAddressList target, AddressList source)
+        private static void SetAddresses(MimeKit.MimeMessage message, MimeKit.HeaderId header, AddressList addresses)
         {
-            if (source != null)
+            if (addresses != null && addresses.Mailboxes.Count > 0)
             {
-                target.AddRange(source.Mailboxes.Select(m => m.Address));
+                message.Headers.Replace(header, string.Join(", ", addresses.Mailboxes.Select(m => m.Text)));
             }
         }
     }

@@ -105,6 +105,31 @@ namespace NSFtoMBOX.Tests
             return true;
         }
 
+        // Exports the checked folders through the toolbar's Export button: the export dialog gets the
+        // destination typed into its path box and the layout, Start is clicked, and the dialog is closed
+        // once its export thread has ended.
+        public void Export(string destination, bool hierarchy)
+        {
+            Answer = f =>
+            {
+                SaveData dialog = f as SaveData;
+                if (dialog == null)
+                {
+                    return false;
+                }
+                Get<TextBox>(dialog, "mboxPath").Text = destination;
+                Get<RadioButton>(dialog, hierarchy ? "hierarchyradio" : "consoleradio1").Checked = true;
+                Get<Button>(dialog, "OkBtn").PerformClick();
+                new Thread(() =>
+                {
+                    Get<Thread>(dialog, "thr").Join();
+                    dialog.BeginInvoke((MethodInvoker)dialog.Close);
+                }).Start();
+                return true;
+            };
+            Control<ToolStripButton>("ExportButton").PerformClick();
+        }
+
         public TreeNode Node(string fullPath)
         {
             return Control<TreeView>("folderTree").Nodes.Cast<TreeNode>().SelectMany(Flatten).FirstOrDefault(n => n.FullPath == fullPath);

@@ -1,0 +1,92 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NSFtoMBOX.Tests
+{
+    public class BrowseTests
+    {
+        private static string[] Row(ListView list, int index)
+        {
+            return list.Items[index].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        private static Ui OpenSample()
+        {
+            Ui ui = new Ui();
+            ui.Open(Ui.Sample);
+            ui.WaitFor(() => ui.Messages.Count == 1, "the sample loaded");
+            return ui;
+        }
+
+        [Fact]
+        public void SelectingTheInboxListsItsMails()
+        {
+            using (Ui ui = OpenSample())
+            {
+                ListView list = ui.Select(@"System Folders\Inbox", 3);
+                Assert.Equal(new[] { "1", "Mail", "Ann Smith/Acme", "bob@example.com", "Lunch on Friday", "2024-03-01 09:15:00", "No" }, Row(list, 0));
+                Assert.Equal(new[] { "3", "Mail", "Dana White/Acme", "bob@example.com", "Meeting agenda", "2024-03-03 14:00:00", "Yes" }, Row(list, 2));
+                Assert.Equal(new[] { "No.", "", "From", "To", "Subject", "Date", "Attachments" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+            }
+        }
+
+        [Fact]
+        public void SelectingASubfolderListsItsOwnMails()
+        {
+            using (Ui ui = OpenSample())
+            {
+                ListView list = ui.Select(@"User Folders\Projects\Alpha", 1);
+                Assert.Equal("Alpha milestone", Row(list, 0)[4]);
+            }
+        }
+
+        [Fact]
+        public void SelectingTheContactsListsThemWithContactColumns()
+        {
+            using (Ui ui = OpenSample())
+            {
+                ListView list = ui.Select(@"System Folders\Contacts", 2);
+                Assert.Equal(new[] { "No.", "", "Full Name", "Company", "Mail Address", "Phone", "Attachments" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                Assert.Equal(new[] { "1", "Contact", "Ann Smith", "Acme", "ann@example.com", "+1 555 0101", "" }, Row(list, 0));
+                Assert.Equal("Carl", Row(list, 1)[2]);
+            }
+        }
+
+        [Fact]
+        public void SelectingTheCalendarListsItsEntries()
+        {
+            using (Ui ui = OpenSample())
+            {
+                ListView list = ui.Select(@"System Folders\Calendar", 1);
+                Assert.Equal("Chair", list.Columns[3].Text);
+                Assert.Equal(new[] { "1", "Cal", "Ann Smith/Acme", "Ann Smith", "Budget review", "", "" }, Row(list, 0));
+            }
+        }
+
+        [Fact]
+        public void SelectingTheToDoViewListsItsEntries()
+        {
+            using (Ui ui = OpenSample())
+            {
+                ListView list = ui.Select(@"System Folders\ToDo", 1);
+                Assert.Equal(6, list.Columns.Count);
+                Assert.Equal(new[] { "1", "ToDo", "Bob Brown/Acme", "Send the slides", "2024-03-04 09:00:00", "" }, Row(list, 0));
+            }
+        }
+
+        [Fact]
+        public void OpeningAFileThatIsNoDatabaseShowsTheMessageAndNoFolders()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "not a database");
+            using (Ui ui = new Ui())
+            {
+                ui.Open(file);
+                ui.WaitFor(() => ui.Messages.Count == 2, "the messages");
+                Assert.Equal("Unable to open the Notes database.", ui.Messages[0]);
+                Assert.Empty(ui.Control<TreeView>("folderTree").Nodes);
+            }
+        }
+    }
+}
