@@ -181,7 +181,7 @@ namespace NSFtoMBOX
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.pathLabel.Location = new System.Drawing.Point(51, 9);
 			this.pathLabel.Name = StringTable.Strings.GetString2(338);
-			this.pathLabel.Size = new System.Drawing.Size(295, 13);
+			this.pathLabel.Size = new System.Drawing.Size(295, 16);
 			this.pathLabel.TabIndex = 6;
 			this.dateLabel.AutoSize = true;
 			this.dateLabel.Location = new System.Drawing.Point(367, 49);
@@ -202,7 +202,7 @@ namespace NSFtoMBOX
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sizeLabel.Location = new System.Drawing.Point(56, 33);
 			this.sizeLabel.Name = StringTable.Strings.GetString2(424);
-			this.sizeLabel.Size = new System.Drawing.Size(290, 13);
+			this.sizeLabel.Size = new System.Drawing.Size(290, 16);
 			this.sizeLabel.TabIndex = 7;
 			this.progressLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.progressLabel.AutoSize = true;

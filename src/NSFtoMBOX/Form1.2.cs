@@ -283,7 +283,7 @@ namespace NSFtoMBOX
                         listItem.SubItems.Add(attachmentFlag);
                         ItemList.Invoke((MethodInvoker)delegate
                         {
-                            ItemList.Items.Add((ListViewItem)listItem.Clone());
+                            ItemList.Items.Add(listItem);
                         });
                         ItemList.Invoke(new MethodInvoker(RepaintItemList));
                         currentRecord = new Models.MailRecord();

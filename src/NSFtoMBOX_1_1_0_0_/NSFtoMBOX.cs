@@ -394,6 +394,7 @@ namespace NSFtoMBOX
 				SelectedFolderName = "";
 				path = thisNode.FullPath;
 				ItemList.Items.Clear();
+				ShowSelectedMessage(null, null);
 				if (path != "")
 				{
 					for (int i = 0; i < SpecialFolders.Count; i++)
