@@ -32,12 +32,14 @@ namespace NSFtoMBOX.Tests
         }
 
         [Fact]
-        public void SelectingASubfolderListsItsOwnMails()
+        public void SelectingOtherFoldersListsTheirOwnMails()
         {
             using (Ui ui = OpenSample())
             {
                 ListView list = ui.Select(@"User Folders\Projects\Alpha", 1);
                 Assert.Equal("Alpha milestone", Row(list, 0)[4]);
+                list = ui.Select(@"System Folders\Sent", 1);
+                Assert.Equal("2024-03-01 11:00:00", Row(list, 0)[5]);
             }
         }
 

@@ -22,7 +22,7 @@ namespace NSFtoMBOX.Tests
         }
 
         [Fact]
-        public void SelectingAMailShowsItAndClearingTheSelectionEmptiesThePane()
+        public void SelectingAMailShowsItAndClearingOrReloadingTheListEmptiesThePane()
         {
             using (Ui ui = OpenSample())
             {
@@ -33,6 +33,9 @@ namespace NSFtoMBOX.Tests
                 Assert.Equal("Quarterly numbers are in.", ui.Control<RichTextBox>("logBox").Text.Trim());
                 Assert.Equal("Carl Jones/Acme", ui.Control<Label>("pathLabel").Text);
                 list.SelectedItems.Clear();
+                Assert.All(Pane(ui), Assert.Empty);
+                list.Items[2].Selected = true;
+                ui.Select(@"System Folders\Sent", 1);
                 Assert.All(Pane(ui), Assert.Empty);
             }
         }
