@@ -67,7 +67,7 @@ namespace NSFtoMBOX.Tests
         [Fact]
         public void ExitAsksAndNoKeepsTheWindow()
         {
-            using (Ui ui = new Ui())
+            using (Ui ui = new Ui(true))
             {
                 ui.Reply = DialogResult.No;
                 ui.Control<ToolStripMenuItem>("exitMenuItem").PerformClick();

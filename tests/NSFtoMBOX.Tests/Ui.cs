@@ -13,7 +13,9 @@ using Xunit;
 namespace NSFtoMBOX.Tests
 {
     /// <summary>
-    /// The main window as Launcher.Startup makes it, shown and pumped on the test's thread. A watcher
+    /// The main window as Launcher.Startup makes it, shown and pumped on the test's thread, then hidden
+    /// unless asked for: the program's loader threads set controls directly, which Mono's drawing does
+    /// not survive while the window paints at the same time. A watcher
     /// answers each dialog that opens (message boxes, file dialogs, the program's own dialogs) on the
     /// dialog's own thread, through Answer; message box texts are kept in Messages.
     /// </summary>
@@ -29,7 +31,7 @@ namespace NSFtoMBOX.Tests
         private readonly Thread watcher;
         private volatile bool stopped;
 
-        public Ui()
+        public Ui(bool visible = false)
         {
             System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
             Form = new Form1();
@@ -38,6 +40,7 @@ namespace NSFtoMBOX.Tests
             watcher = new Thread(Watch) { IsBackground = true };
             watcher.Start();
             Pump(200);
+            Form.Visible = visible;
         }
 
         public static T Get<T>(object owner, string field)
@@ -140,12 +143,13 @@ namespace NSFtoMBOX.Tests
             return new[] { node }.Concat(node.Nodes.Cast<TreeNode>().SelectMany(Flatten));
         }
 
-        // Selects a folder in the tree and waits until its documents are listed.
+        // Selects a folder in the tree and waits until its loader thread has listed its documents.
         public ListView Select(string fullPath, int rows)
         {
             ListView list = Control<ListView>("ItemList");
             Control<TreeView>("folderTree").SelectedNode = Node(fullPath);
-            WaitFor(() => list.Items.Count == rows && Control<TreeView>("folderTree").Enabled, fullPath + " listed");
+            WaitFor(() => !Control<Thread>("WorkThread").IsAlive, fullPath + " listed");
+            Assert.Equal(rows, list.Items.Count);
             return list;
         }
 
