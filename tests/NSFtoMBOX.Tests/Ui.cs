@@ -15,9 +15,9 @@ namespace NSFtoMBOX.Tests
     /// <summary>
     /// The main window as Launcher.Startup makes it, shown and pumped on the test's thread, then hidden
     /// unless asked for: the program's loader threads set controls directly, which Mono's drawing does
-    /// not survive while the window paints at the same time. A watcher
-    /// answers each dialog that opens (message boxes, file dialogs, the program's own dialogs) on the
-    /// dialog's own thread, through Answer; message box texts are kept in Messages.
+    /// not survive while the window paints at the same time. A watcher answers each dialog that opens
+    /// (message boxes, file dialogs, the program's own dialogs) on the dialog's own thread, through
+    /// Answer; message box texts are kept in Messages.
     /// </summary>
     internal sealed class Ui : IDisposable
     {
@@ -46,11 +46,6 @@ namespace NSFtoMBOX.Tests
         public static T Get<T>(object owner, string field)
         {
             return (T)Field(owner, field).GetValue(owner);
-        }
-
-        public static void Set(object owner, string field, object value)
-        {
-            Field(owner, field).SetValue(owner, value);
         }
 
         private static FieldInfo Field(object owner, string name)
