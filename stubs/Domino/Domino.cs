@@ -110,18 +110,17 @@ namespace Domino
     public class NotesDocument
     {
         private readonly XElement element;
+        private readonly NotesItem[] items;
 
-        internal NotesDocument(XElement element) { this.element = element; }
-
-        public object Items
+        internal NotesDocument(XElement element)
         {
-            get
-            {
-                return element.Elements("item").Select(i => new NotesItem(i))
-                    .Concat(element.Elements("attachment").Select(a => new NotesItem("$File", (string)a.Attribute("name"))))
-                    .Cast<object>().ToArray();
-            }
+            this.element = element;
+            items = element.Elements("item").Select(i => new NotesItem(i))
+                .Concat(element.Elements("attachment").Select(a => new NotesItem("$File", (string)a.Attribute("name"))))
+                .ToArray();
         }
+
+        public object Items { get { return items.Cast<object>().ToArray(); } }
 
         public bool HasEmbedded { get { return element.Elements("attachment").Any(); } }
 
@@ -134,7 +133,7 @@ namespace Domino
 
         public NotesItem GetFirstItem(string name)
         {
-            return ((object[])Items).Cast<NotesItem>().FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
+            return items.FirstOrDefault(i => string.Equals(i.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         public NotesEmbeddedObject GetAttachment(string name)

@@ -71,7 +71,6 @@ namespace Mail
 
         public string DataText
         {
-            get { return System.Text.Encoding.UTF8.GetString(data); }
             set { data = System.Text.Encoding.UTF8.GetBytes(value); }
         }
 
