@@ -83,7 +83,7 @@ namespace NSFtoMBOX
 				{
 					ExportSettingsState.RemoveFirst();
 				}
-				SetupColumns(StringResources.GetString2(3440));
+				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3440)); });
 				if (database != null)
 				{
 					NotesView view = database.GetView(db);
@@ -217,7 +217,7 @@ namespace NSFtoMBOX
 				{
 					ExportSettingsState.RemoveFirst();
 				}
-				SetupColumns(StringResources.GetString2(3410));
+				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3410)); });
 				if (database != null)
 				{
 					NotesView view = database.GetView(db);

@@ -47,7 +47,7 @@ namespace NSFtoMBOX
                 }
 
 
-                SetupColumns(StringTable.Strings.GetString2(3306));
+                ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringTable.Strings.GetString2(3306)); });
                 if (database != null)
                 {
 

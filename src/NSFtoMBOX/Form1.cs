@@ -16,7 +16,7 @@ namespace NSFtoMBOX
                 {
                     this.ExportSettingsState.Clear();
                 }
-                this.SetupColumns(StringTable.Strings.GetString2(3452));
+                this.ItemList.Invoke((MethodInvoker)delegate { this.SetupColumns(StringTable.Strings.GetString2(3452)); });
                 if (this.database != null)
                 {
                     NotesView view = this.database.GetView(viewName);

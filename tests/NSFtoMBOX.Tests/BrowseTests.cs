@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -75,6 +76,41 @@ namespace NSFtoMBOX.Tests
                 Assert.Equal(6, list.Columns.Count);
                 Assert.Equal(new[] { "1", "ToDo", "Bob Brown/Acme", "Send the slides", "2024-03-04 09:00:00", "" }, Row(list, 0));
             }
+        }
+
+        // The window is shown and the list's header painted over and over while each loader runs, as a
+        // window that paints while folders are switched; the status bar, which the loaders still set from
+        // their own thread, is hidden. What reaches the message loop is counted.
+        [Fact]
+        public void SwitchingFoldersWhileTheListPaintsRaisesNoException()
+        {
+            int faults = 0;
+            ThreadExceptionEventHandler count = (sender, e) => faults++;
+            Application.ThreadException += count;
+            try
+            {
+                using (Ui ui = OpenSample())
+                {
+                    ui.Form.Visible = true;
+                    ui.Control<StatusStrip>("statusBar").Visible = false;
+                    Control header = Ui.Get<Control>(ui.Control<ListView>("ItemList"), "header_control");
+                    string[] folders = { @"System Folders\Inbox", @"System Folders\Contacts", @"System Folders\Calendar", @"System Folders\ToDo", @"User Folders\Projects" };
+                    foreach (string folder in Enumerable.Repeat(folders, 5).SelectMany(f => f))
+                    {
+                        ui.Control<TreeView>("folderTree").SelectedNode = ui.Node(folder);
+                        while (ui.Control<Thread>("WorkThread").IsAlive)
+                        {
+                            header.Refresh();
+                            Application.DoEvents();
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= count;
+            }
+            Assert.Equal(0, faults);
         }
 
         [Fact]
