@@ -267,7 +267,7 @@ namespace NSFtoMBOX
             {
                 OkBtn.Invoke(new MethodInvoker(delegate { OkBtn.Text = "OK"; }));
                 MessageBox.Show("Successfully Stoped while exporting.", "NSF To MBOX");
-                Close();
+                Invoke(new MethodInvoker(Close));
             }
             else
             {
@@ -1253,20 +1253,10 @@ namespace NSFtoMBOX
             if (result == DialogResult.Yes)
             {
                 cancel = 1;
-                try
+                if (thr == null || !thr.IsAlive)
                 {
-                    if (thr.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString())
-                    {
-                        if (thr != null)
-                        {
-                            thr.Suspend();
-                            ts = null;
-                        }
-                    }
+                    Close();
                 }
-                catch
-                { }
-                Close();
             }
         }
 

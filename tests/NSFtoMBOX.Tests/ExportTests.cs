@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -102,6 +103,55 @@ namespace NSFtoMBOX.Tests
             string[] mails = Messages(Path.Combine(destination, "Inbox.mbox"));
             Assert.Equal(15, mails.Length);
             Assert.Contains("Subject: Mail 15", mails[14]);
+        }
+
+        [Fact]
+        public void CancelDuringAnExportStopsItAndTheProgramGoesOn()
+        {
+            string database = Path.Combine(destination, "large.nsf");
+            File.WriteAllText(database, "<database>" + string.Concat(Enumerable.Range(1, 40).Select(f => "<view name=\"Folder" + f + "\">" + string.Concat(Enumerable.Range(1, 15).Select(i =>
+                "<document><item name=\"From\">a@example.com</item><item name=\"Subject\">Mail " + i + "</item><item name=\"Body\">Text</item></document>")) + "</view>")) + "</database>");
+            string mboxes = Path.Combine(destination, "mbox");
+            Directory.CreateDirectory(mboxes);
+            using (Ui ui = OpenAndCheck(database, "User Folders"))
+            {
+                ui.Reply = DialogResult.Yes;
+                Thread export = null;
+                ui.Answer = f =>
+                {
+                    SaveData dialog = f as SaveData;
+                    if (dialog == null)
+                    {
+                        return false;
+                    }
+                    Ui.Get<TextBox>(dialog, "mboxPath").Text = mboxes;
+                    Ui.Get<RadioButton>(dialog, "consoleradio1").Checked = true;
+                    Ui.Get<Button>(dialog, "OkBtn").PerformClick();
+                    export = Ui.Get<Thread>(dialog, "thr");
+                    new Thread(() =>
+                    {
+                        while (Directory.GetFiles(mboxes, "*.mbox").Length < 2)
+                        {
+                            Thread.Sleep(10);
+                        }
+                        dialog.BeginInvoke((MethodInvoker)Ui.Get<Button>(dialog, "cancelButton").PerformClick);
+                    }).Start();
+                    return true;
+                };
+                ui.Control<ToolStripButton>("ExportButton").PerformClick();
+                ui.WaitFor(() => !export.IsAlive, "the export stopped");
+                int written = Directory.GetFiles(mboxes).Length;
+                Assert.InRange(written, 2, 39);
+                Assert.Equal(new[] { "Do you want to cancel?", "Successfully Stoped while exporting." }, ui.Messages.Skip(2));
+                Assert.True(ui.Form.Enabled);
+
+                ui.Node("User Folders").Checked = false;
+                ui.Node(@"User Folders\Folder40").Checked = true;
+                ui.Export(destination, false);
+                Assert.Equal("Completed the Exporting Process", ui.Messages.Last());
+                Assert.Equal(15, Messages(Path.Combine(destination, "Folder40.mbox")).Length);
+                Assert.Equal(written, Directory.GetFiles(mboxes).Length);
+            }
         }
 
         [Fact]
