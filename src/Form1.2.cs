@@ -17,8 +17,7 @@ namespace NSFtoMBOX
 		{
 			try
 			{
-				folderTree.Enabled = false;
-				StatusLabel.Text = StringResources.GetString2(3656);
+				statusBar.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; StatusLabel.Text = StringResources.GetString2(3656); });
 				try
 				{
 					if (ExportSettingsState.Count() > 0)
@@ -57,10 +56,10 @@ namespace NSFtoMBOX
 				{
 					ExportView(SelectedFolderName);
 				}
-				StatusLabel.Text = StringResources.GetString2(4906);
-				progressBar.Value = 0;
 				folderTree.Invoke((MethodInvoker)delegate
 				{
+					StatusLabel.Text = StringResources.GetString2(4906);
+					progressBar.Value = 0;
 					ReenableTree();
 				});
 			}
@@ -102,7 +101,7 @@ namespace NSFtoMBOX
 					int displaynumstr = 0;
 					if (allEntries.Count > 100)
 					{
-						progressBar.Maximum = allEntries.Count;
+						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
 					for (int i = 1; i <= allEntries.Count; i++)
 					{
@@ -198,7 +197,7 @@ namespace NSFtoMBOX
 						currentRecord.Location = pocopath;
 						currentRecord.MessageId = emsgid;
 						ExportSettingsState.Add(currentRecord);
-						progressBar.Value = i;
+						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}
 				}
 			}
@@ -237,7 +236,7 @@ namespace NSFtoMBOX
 					int displaynumstr = 0;
 					if (allEntries.Count > 100)
 					{
-						progressBar.Maximum = allEntries.Count;
+						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
 					for (int i = 1; i <= allEntries.Count; i++)
 					{
@@ -313,7 +312,7 @@ namespace NSFtoMBOX
 						currentRecord.Location = locationstr;
 						currentRecord.MessageId = emsgid;
 						ExportSettingsState.Add(currentRecord);
-						progressBar.Value = i;
+						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}
 				}
 			}

@@ -56,7 +56,7 @@ namespace NSFtoMBOX
                     entries = view.AllEntries;
                     if (entries.Count > 100)
                     {
-                        progressBar.Maximum = entries.Count;
+                        statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = entries.Count; });
                     }
 
                     for (schleife = 1; schleife <= entries.Count; schleife++)
@@ -302,7 +302,7 @@ namespace NSFtoMBOX
                             currentRecord.Attachments.Add(attachments);
                         }
                         ExportSettingsState.Add(currentRecord);
-                        progressBar.Value = schleife;
+                        statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = schleife; });
                     }
                 }
             }

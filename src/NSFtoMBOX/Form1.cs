@@ -23,7 +23,7 @@ namespace NSFtoMBOX
                     NotesViewEntryCollection entries = view.AllEntries;
                     if (entries.Count > 100)
                     {
-                        this.progressBar.Maximum = entries.Count;
+                        this.statusBar.Invoke((MethodInvoker)delegate { this.progressBar.Maximum = entries.Count; });
                     }
                     for (int i = 1; i <= entries.Count; i++)
                     {
@@ -242,7 +242,7 @@ namespace NSFtoMBOX
                             this.currentRecord.Field54 = field54;
                             this.currentRecord.AttachmentNames = attachments;
                             this.ExportSettingsState.Add(this.currentRecord);
-                            this.progressBar.Value = i;
+                            this.statusBar.Invoke((MethodInvoker)delegate { this.progressBar.Value = i; });
                         }
                         catch (Exception ex)
                         {

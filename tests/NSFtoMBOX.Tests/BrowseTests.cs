@@ -78,13 +78,16 @@ namespace NSFtoMBOX.Tests
             }
         }
 
-        // The window is shown and the list's header painted over and over while each loader runs, as a
-        // window that paints while folders are switched; the status bar, which the loaders still set from
-        // their own thread, is hidden. What reaches the message loop is counted.
+        // The window is shown and the list's header and the status bar painted over and over while each
+        // loader runs, as a window that paints while folders are switched. What reaches the message loop
+        // is counted, and so is each time the status bar, its progress bar or the tree is invalidated from
+        // another thread, which is what makes Mono's painting fail now and then.
         [Fact]
         public void SwitchingFoldersWhileTheListPaintsRaisesNoException()
         {
             int faults = 0;
+            int elsewhere = 0;
+            Thread window = Thread.CurrentThread;
             ThreadExceptionEventHandler count = (sender, e) => faults++;
             Application.ThreadException += count;
             try
@@ -92,8 +95,12 @@ namespace NSFtoMBOX.Tests
                 using (Ui ui = OpenSample())
                 {
                     ui.Form.Visible = true;
-                    ui.Control<StatusStrip>("statusBar").Visible = false;
                     Control header = Ui.Get<Control>(ui.Control<ListView>("ItemList"), "header_control");
+                    StatusStrip statusBar = ui.Control<StatusStrip>("statusBar");
+                    foreach (Control control in new Control[] { statusBar, ui.Control<ToolStripProgressBar>("progressBar").ProgressBar, ui.Control<TreeView>("folderTree") })
+                    {
+                        control.Invalidated += (sender, e) => elsewhere += Thread.CurrentThread == window ? 0 : 1;
+                    }
                     string[] folders = { @"System Folders\Inbox", @"System Folders\Contacts", @"System Folders\Calendar", @"System Folders\ToDo", @"User Folders\Projects" };
                     foreach (string folder in Enumerable.Repeat(folders, 5).SelectMany(f => f))
                     {
@@ -101,6 +108,7 @@ namespace NSFtoMBOX.Tests
                         while (ui.Control<Thread>("WorkThread").IsAlive)
                         {
                             header.Refresh();
+                            statusBar.Refresh();
                             Application.DoEvents();
                         }
                     }
@@ -111,6 +119,7 @@ namespace NSFtoMBOX.Tests
                 Application.ThreadException -= count;
             }
             Assert.Equal(0, faults);
+            Assert.Equal(0, elsewhere);
         }
 
         [Fact]
