@@ -106,6 +106,7 @@ namespace NSFtoMBOX
 					for (int i = 1; i <= allEntries.Count; i++)
 					{
 						mailsendtodisplay = "";
+						bodycontents = tpsenderid = attstrname = join = head = pocopath = emsgid = "";
 						NotesViewEntry nthEntry = allEntries.GetNthEntry(i);
 						NotesDocument document = nthEntry.Document;
 						object items = document.Items;
@@ -252,6 +253,7 @@ namespace NSFtoMBOX
 						mpFromnamestr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3420)));
 						subjectstr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3350)));
 						join = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(4946)));
+						tpsenderid = join;
 						pocopath = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5096)));
 						locationstr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5002)));
 						emsgid = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5032)));

@@ -319,6 +319,10 @@ namespace NSFtoMBOX
                     int r1 = 0;
                     NotesView notesviewCollection1 = db.GetView(folderpath);
                     NotesViewEntryCollection notesviewCollect123 = notesviewCollection1.AllEntries;
+                    if (notesviewCollect123.Count > 100)
+                    {
+                        progressBar.Invoke(new MethodInvoker(delegate { progressBar.Maximum = notesviewCollect123.Count; }));
+                    }
                     string Value1 = "";
                     string From1 = "";
                     if (SoftwareAs == StringTable.Strings.GetString2(3130))
@@ -378,6 +382,10 @@ namespace NSFtoMBOX
                     int r1 = 0;
                     NotesView notesviewCollection1 = db.GetView(folderpath);
                     NotesViewEntryCollection notesviewCollect123 = notesviewCollection1.AllEntries;
+                    if (notesviewCollect123.Count > 100)
+                    {
+                        progressBar.Invoke(new MethodInvoker(delegate { progressBar.Maximum = notesviewCollect123.Count; }));
+                    }
                     string From1 = "";
                     if (SoftwareAs == StringTable.Strings.GetString2(3130))
                     {
@@ -833,7 +841,7 @@ namespace NSFtoMBOX
                                     emlpath = path + @"\" + FilePath + "_" + rowCount.ToString() + ".eml";
                                     if (emlpath.Length > 250)
                                     {
-                                        emlpath = path + @"\" + FilePath.Substring(0, 50) + "_" + rowCount.ToString() + ".eml";
+                                        emlpath = path + @"\" + FilePath.Substring(0, Math.Min(50, FilePath.Length)) + "_" + rowCount.ToString() + ".eml";
                                     }
                                     CreateMimemessage(emlpath, Html1, MessageBody, BodyM, Attachment, from, to, From1, Subject);
                                 }
@@ -842,7 +850,7 @@ namespace NSFtoMBOX
                                     emlpath = fileselected + @"\" + FilePath + "_" + rowCount.ToString() + ".eml";
                                     if (emlpath.Length > 250)
                                     {
-                                        emlpath = fileselected + @"\" + FilePath.Substring(0, 50) + "_" + rowCount.ToString() + ".eml";
+                                        emlpath = fileselected + @"\" + FilePath.Substring(0, Math.Min(50, FilePath.Length)) + "_" + rowCount.ToString() + ".eml";
                                     }
                                     CreateMimemessage(emlpath, Html1, MessageBody, BodyM, Attachment, from, to, From1, Subject);
                                 }
@@ -886,7 +894,7 @@ namespace NSFtoMBOX
                 Mail.Mime mime = new Mail.Mime();
                 Mail.MimeEntity mm = mime.MainEntity;
                 mm.To = new Mail.AddressList();
-                to.Trim();
+                to = to.Trim();
                 if (to != "")
                 {
                     try
@@ -1182,7 +1190,7 @@ namespace NSFtoMBOX
 
         public string RemoveSpecialCharacters(string str)
         {
-            return System.Text.RegularExpressions.Regex.Replace(str, "(?:[^a-z0-9 ]|(?<=['\"])s)", "", System.Text.RegularExpressions.RegexOptions.Compiled);
+            return System.Text.RegularExpressions.Regex.Replace(str, "(?:[^a-zA-Z0-9 ]|(?<=['\"])s)", "", System.Text.RegularExpressions.RegexOptions.Compiled);
         }
 
         private string GetStringBase64(string msg)

@@ -170,7 +170,7 @@ namespace NSFtoMBOX
                                                 }
                                             }
 
-                                            if (html == null)
+                                            if (html == "" && plainText == "")
                                             {
                                                 html = bodyItem.Text;
                                             }

@@ -189,7 +189,7 @@ namespace NSFtoMBOX
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
-
+					return;
 				}
 					
 				if (database != null)
@@ -315,9 +315,12 @@ namespace NSFtoMBOX
 				folderTree.Invoke(new MethodInvoker(EndTreeUpdate));
 				LoadingLabel.Invoke(new MethodInvoker(HideStatusLabel));
 				this.Enabled = true;
-				MessageBox.Show(StringTable.Strings.GetString2(4800));
-				ExportButton.Enabled = true;
-				ExportMenuItem.Enabled = true;
+				if (database != null)
+				{
+					MessageBox.Show(StringTable.Strings.GetString2(4800));
+					ExportButton.Enabled = true;
+					ExportMenuItem.Enabled = true;
+				}
 			}
 			
 		}

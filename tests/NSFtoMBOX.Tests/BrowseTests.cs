@@ -63,18 +63,25 @@ namespace NSFtoMBOX.Tests
             {
                 ListView list = ui.Select(@"System Folders\Calendar", 1);
                 Assert.Equal("Chair", list.Columns[3].Text);
-                Assert.Equal(new[] { "1", "Cal", "Ann Smith/Acme", "Ann Smith", "Budget review", "", "" }, Row(list, 0));
+                Assert.Equal(new[] { "1", "Cal", "Ann Smith/Acme", "Ann Smith", "Budget review", "2024-03-05 10:00:00", "" }, Row(list, 0));
             }
         }
 
+        // The second entry has none of the first one's items but From, and shows none of its values.
         [Fact]
         public void SelectingTheToDoViewListsItsEntries()
         {
-            using (Ui ui = OpenSample())
+            string database = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(database, "<database><view name=\"($ToDo)\"><document><item name=\"From\">CN=Bob Brown/O=Acme</item><item name=\"Subject\">Send the slides</item>" +
+                "<item name=\"StartDateTime\">2024-03-04 09:00:00</item></document><document><item name=\"From\">Ann</item></document></view></database>");
+            using (Ui ui = new Ui())
             {
-                ListView list = ui.Select(@"System Folders\ToDo", 1);
+                ui.Open(database);
+                ui.WaitFor(() => ui.Messages.Count == 1, "the database loaded");
+                ListView list = ui.Select(@"System Folders\ToDo", 2);
                 Assert.Equal(6, list.Columns.Count);
                 Assert.Equal(new[] { "1", "ToDo", "Bob Brown/Acme", "Send the slides", "2024-03-04 09:00:00", "" }, Row(list, 0));
+                Assert.Equal(new[] { "2", "ToDo", "Ann", "", "", "" }, Row(list, 1));
             }
         }
 
@@ -130,9 +137,9 @@ namespace NSFtoMBOX.Tests
             using (Ui ui = new Ui())
             {
                 ui.Open(file);
-                ui.WaitFor(() => ui.Messages.Count == 2, "the messages");
-                Assert.Equal("Unable to open the Notes database.", ui.Messages[0]);
+                Assert.Equal(new[] { "Unable to open the Notes database." }, ui.Messages);
                 Assert.Empty(ui.Control<TreeView>("folderTree").Nodes);
+                Assert.False(ui.Control<ToolStripButton>("ExportButton").Enabled);
             }
         }
     }

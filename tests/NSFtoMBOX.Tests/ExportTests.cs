@@ -39,13 +39,15 @@ namespace NSFtoMBOX.Tests
             return Regex.Split(File.ReadAllText(mbox), @"^From - .*\r?\n", RegexOptions.Multiline).Where(m => m != "").ToArray();
         }
 
+        // The destination is deep enough that each message's temporary file name is cut short.
         [Fact]
         public void HierarchyLayoutWritesAnMboxPerFolderInNestedFolders()
         {
+            string destination = Path.Combine(this.destination, new string('d', 200));
             using (Ui ui = OpenAndCheck(Ui.Sample, @"System Folders\Inbox", @"System Folders\Sent", "User Folders"))
             {
                 ui.Export(destination, true);
-                Assert.Contains("Completed the Exporting Process", ui.Messages);
+                Assert.Equal(new[] { "Completed the Exporting Process" }, ui.Messages.Skip(2));
             }
             string inbox = Path.Combine(destination, "System Folders", "Inbox", "Inbox.mbox");
             string[] mails = Messages(inbox);
