@@ -1272,11 +1272,12 @@ namespace NSFtoMBOX
         {
             try
             {
-                if (thr.ThreadState.ToString() == System.Threading.ThreadState.Running.ToString())
+                if (thr.IsAlive && cancel == 0)
                 {
                     if (thr != null)
                     {
-                        thr.Suspend();
+                        cancel = 1;
+                        e.Cancel = true;
                         ts = null;
                     }
                 }

@@ -194,11 +194,11 @@ namespace NSFtoMBOX
                 {
                     e.Cancel = true;
                 }
-                if (WorkThread.ThreadState.ToString() == ThreadState.Running.ToString())
+                else if (WorkThread.ThreadState.ToString() == ThreadState.Running.ToString())
                 {
                     if (WorkThread != null)
                     {
-                        WorkThread.Suspend();
+                        WorkThread.IsBackground = true;
                         WorkThread = null;
                     }
                 }

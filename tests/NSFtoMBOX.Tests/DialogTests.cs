@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -64,17 +69,27 @@ namespace NSFtoMBOX.Tests
             }
         }
 
+        // Exit is chosen while a folder of large mails is being read, and the folder is still listed in full.
         [Fact]
         public void ExitAsksAndNoKeepsTheWindow()
         {
+            string database = Path.GetTempFileName();
+            string body = Convert.ToBase64String(Encoding.ASCII.GetBytes("<p>" + new string('x', 2000000) + "</p>"));
+            File.WriteAllText(database, "<database><view name=\"($Inbox)\">" + string.Concat(Enumerable.Repeat(
+                "<document><item name=\"Body\"><mime type=\"text/html\" encoding=\"base64\">" + body + "</mime></item></document>", 10)) + "</view></database>");
             using (Ui ui = new Ui(true))
             {
+                ui.Open(database);
+                ui.Control<TreeView>("folderTree").SelectedNode = ui.Node(@"System Folders\Inbox");
+                Thread loader = ui.Control<Thread>("WorkThread");
+                ui.WaitFor(() => loader.ThreadState == ThreadState.Running, "a mail being read");
                 ui.Reply = DialogResult.No;
                 ui.Control<ToolStripMenuItem>("exitMenuItem").PerformClick();
-                ui.WaitFor(() => ui.Messages.Count == 1, "the question");
-                Assert.Equal("Are you sure you want to exit?", ui.Messages[0]);
+                Assert.Equal("Are you sure you want to exit?", ui.Messages[1]);
                 Assert.True(ui.Form.Visible);
                 Assert.False(ui.Form.IsDisposed);
+                ui.WaitFor(() => !loader.IsAlive, "the folder listed");
+                Assert.Equal(10, ui.Control<ListView>("ItemList").Items.Count);
             }
         }
     }

@@ -107,8 +107,11 @@ namespace NSFtoMBOX.Tests
             Assert.Contains("Subject: Mail 15", mails[14]);
         }
 
-        [Fact]
-        public void CancelDuringAnExportStopsItAndTheProgramGoesOn()
+        // The export is stopped through Cancel, or by closing its dialog.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CancelDuringAnExportStopsItAndTheProgramGoesOn(bool close)
         {
             string database = Path.Combine(destination, "large.nsf");
             File.WriteAllText(database, "<database>" + string.Concat(Enumerable.Range(1, 40).Select(f => "<view name=\"Folder" + f + "\">" + string.Concat(Enumerable.Range(1, 15).Select(i =>
@@ -136,7 +139,7 @@ namespace NSFtoMBOX.Tests
                         {
                             Thread.Sleep(10);
                         }
-                        dialog.BeginInvoke((MethodInvoker)Ui.Get<Button>(dialog, "cancelButton").PerformClick);
+                        dialog.BeginInvoke(close ? (MethodInvoker)dialog.Close : Ui.Get<Button>(dialog, "cancelButton").PerformClick);
                     }).Start();
                     return true;
                 };
@@ -144,7 +147,7 @@ namespace NSFtoMBOX.Tests
                 ui.WaitFor(() => !export.IsAlive, "the export stopped");
                 int written = Directory.GetFiles(mboxes).Length;
                 Assert.InRange(written, 2, 39);
-                Assert.Equal(new[] { "Do you want to cancel?", "Successfully Stoped while exporting." }, ui.Messages.Skip(2));
+                Assert.Equal(new[] { "Do you want to cancel?", "Successfully Stoped while exporting." }.Skip(close ? 1 : 0), ui.Messages.Skip(2));
                 Assert.True(ui.Form.Enabled);
 
                 ui.Node("User Folders").Checked = false;
