@@ -103,7 +103,7 @@ namespace NSFtoMBOX
 					{
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
-					for (int i = 1; i <= allEntries.Count; i++)
+					for (int i = 1; i <= allEntries.Count && WorkThread == System.Threading.Thread.CurrentThread; i++)
 					{
 						mailsendtodisplay = "";
 						bodycontents = tpsenderid = attstrname = join = head = pocopath = emsgid = "";
@@ -239,7 +239,7 @@ namespace NSFtoMBOX
 					{
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
-					for (int i = 1; i <= allEntries.Count; i++)
+					for (int i = 1; i <= allEntries.Count && WorkThread == System.Threading.Thread.CurrentThread; i++)
 					{
 						attstrname = "";
 						NotesViewEntry nthEntry = allEntries.GetNthEntry(i);

@@ -59,7 +59,7 @@ namespace NSFtoMBOX
                         statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = entries.Count; });
                     }
 
-                    for (schleife = 1; schleife <= entries.Count; schleife++)
+                    for (schleife = 1; schleife <= entries.Count && WorkThread == System.Threading.Thread.CurrentThread; schleife++)
                     {
 
                         ListViewItem listItem;

@@ -194,11 +194,11 @@ namespace NSFtoMBOX
                 {
                     e.Cancel = true;
                 }
-                else if (WorkThread.ThreadState.ToString() == ThreadState.Running.ToString())
+                else if (WorkThread.IsAlive)
                 {
                     if (WorkThread != null)
                     {
-                        WorkThread.IsBackground = true;
+                        StopWorkThread();
                         WorkThread = null;
                     }
                 }
@@ -320,6 +320,18 @@ namespace NSFtoMBOX
         private void EndTreeUpdate()
         {
             folderTree.EndUpdate();
+        }
+        // The loader ends after the entry it is reading, whose row is taken out again; its last calls to
+        // the window are served meanwhile.
+        private void StopWorkThread()
+        {
+            Thread loader = WorkThread;
+            WorkThread = null;
+            while (loader.IsAlive)
+            {
+                Application.DoEvents();
+            }
+            ItemList.Items.Clear();
         }
         private void ReenableTree()
         {

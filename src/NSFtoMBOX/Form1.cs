@@ -25,7 +25,7 @@ namespace NSFtoMBOX
                     {
                         this.statusBar.Invoke((MethodInvoker)delegate { this.progressBar.Maximum = entries.Count; });
                     }
-                    for (int i = 1; i <= entries.Count; i++)
+                    for (int i = 1; i <= entries.Count && this.WorkThread == System.Threading.Thread.CurrentThread; i++)
                     {
                         string field01 = "";
                         string field55 = "";

@@ -161,10 +161,10 @@ namespace NSFtoMBOX
 					RootFolders = null;
 					try
 					{
-                        if (WorkThread.ThreadState.ToString() == ThreadState.Running.ToString() &&
+                        if (WorkThread.IsAlive &&
                             WorkThread != null)
                         {
-                            WorkThread.Suspend();
+                            StopWorkThread();
                         }										
 					}
 					catch
@@ -381,10 +381,10 @@ namespace NSFtoMBOX
 		{
             try
             {
-                if (WorkThread.ThreadState.ToString() == ThreadState.Running.ToString() &&
+                if (WorkThread.IsAlive &&
                     WorkThread != null)
                 {
-                    WorkThread.Suspend();
+                    StopWorkThread();
                 }
             }
             catch

@@ -69,7 +69,8 @@ namespace NSFtoMBOX.Tests
             }
         }
 
-        // Exit is chosen while a folder of large mails is being read, and the folder is still listed in full.
+        // Exit is chosen while a folder of large mails is being read: No lists the folder in full, Yes
+        // closes the window once the mail being read is done.
         [Fact]
         public void ExitAsksAndNoKeepsTheWindow()
         {
@@ -90,6 +91,17 @@ namespace NSFtoMBOX.Tests
                 Assert.False(ui.Form.IsDisposed);
                 ui.WaitFor(() => !loader.IsAlive, "the folder listed");
                 Assert.Equal(10, ui.Control<ListView>("ItemList").Items.Count);
+
+                ui.Control<TreeView>("folderTree").SelectedNode = ui.Node("System Folders");
+                ui.Control<TreeView>("folderTree").SelectedNode = ui.Node(@"System Folders\Inbox");
+                loader = ui.Control<Thread>("WorkThread");
+                ui.WaitFor(() => loader.ThreadState == ThreadState.Running, "a mail being read");
+                ui.Reply = DialogResult.Yes;
+                ui.Control<ToolStripMenuItem>("exitMenuItem").PerformClick();
+                Assert.True(ui.Form.IsDisposed);
+                Assert.False(loader.IsAlive);
+                ui.Pump(500);
+                Assert.Equal(3, ui.Messages.Count);
             }
         }
     }
