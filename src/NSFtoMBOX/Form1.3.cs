@@ -331,7 +331,7 @@ namespace NSFtoMBOX
             {
                 Application.DoEvents();
             }
-            ItemList.Items.Clear();
+            ClearItemList();
         }
         private void ReenableTree()
         {
