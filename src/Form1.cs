@@ -1,511 +1,506 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Drawing;
+using System.Threading;
+using Domino;
+using System.Reflection;
+using System.Linq;
 
 namespace NSFtoMBOX
 {
 	public partial class Form1 : System.Windows.Forms.Form
 	{
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private void InitializeComponent()
+		public Form1()
 		{
-			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-			this.mainSplitContainer = new System.Windows.Forms.SplitContainer();
-			this.folderTree = new System.Windows.Forms.TreeView();
-			this.listSplitContainer = new System.Windows.Forms.SplitContainer();
-			this.ItemList = new System.Windows.Forms.ListView();
-			this.detailSplitContainer = new System.Windows.Forms.SplitContainer();
-			this.LoadingLabel = new System.Windows.Forms.Label();
-			this.IconListView = new System.Windows.Forms.ListView();
-			this.pathCaptionLabel = new System.Windows.Forms.Label();
-			this.pathLabel = new System.Windows.Forms.Label();
-			this.dateLabel = new System.Windows.Forms.Label();
-			this.sourceLabel = new System.Windows.Forms.Label();
-			this.sizeLabel = new System.Windows.Forms.Label();
-			this.progressLabel = new System.Windows.Forms.Label();
-			this.destinationLabel = new System.Windows.Forms.Label();
-			this.tabs = new System.Windows.Forms.TabControl();
-			this.logTab = new System.Windows.Forms.TabPage();
-			this.messageBrowser = new System.Windows.Forms.WebBrowser();
-			this.detailsTab = new System.Windows.Forms.TabPage();
-			this.logBox = new System.Windows.Forms.RichTextBox();
-			this.statusBar = new System.Windows.Forms.StatusStrip();
-			this.progressBar = new System.Windows.Forms.ToolStripProgressBar();
-			this.statusSpacerLabel = new System.Windows.Forms.ToolStripStatusLabel();
-			this.StatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-			this.mainMenu = new System.Windows.Forms.MenuStrip();
-			this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.ExportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.optionsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.settingsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.ActivateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolBar = new System.Windows.Forms.ToolStrip();
-			this.openButton = new System.Windows.Forms.ToolStripButton();
-			this.separator1 = new System.Windows.Forms.ToolStripSeparator();
-			this.ExportButton = new System.Windows.Forms.ToolStripButton();
-			this.separator5 = new System.Windows.Forms.ToolStripSeparator();
-			this.LicenseButton = new System.Windows.Forms.ToolStripButton();
-			this.separator2 = new System.Windows.Forms.ToolStripSeparator();
-			this.ActivateButton = new System.Windows.Forms.ToolStripButton();
-			this.separator4 = new System.Windows.Forms.ToolStripSeparator();
-			this.stopButton = new System.Windows.Forms.ToolStripButton();
-			this.separator3 = new System.Windows.Forms.ToolStripSeparator();
-			this.exitButton = new System.Windows.Forms.ToolStripButton();
-			this.iconImages = new System.Windows.Forms.ImageList(this.components);
-			this.folderDialog = new System.Windows.Forms.FolderBrowserDialog();
-			this.openDialog = new System.Windows.Forms.OpenFileDialog();
-			this.contentSplitContainer = new System.Windows.Forms.SplitContainer();
-			this.optionsGroup = new System.Windows.Forms.GroupBox();
-			this.outputLabel = new System.Windows.Forms.Label();
-			this.versionLabel = new System.Windows.Forms.Label();
-			this.formatLabel = new System.Windows.Forms.Label();
-			this.infoLabel = new System.Windows.Forms.Label();
-			this.mainSplitContainer.Panel1.SuspendLayout();
-			this.mainSplitContainer.Panel2.SuspendLayout();
-			this.mainSplitContainer.SuspendLayout();
-			this.listSplitContainer.Panel1.SuspendLayout();
-			this.listSplitContainer.Panel2.SuspendLayout();
-			this.listSplitContainer.SuspendLayout();
-			this.detailSplitContainer.Panel1.SuspendLayout();
-			this.detailSplitContainer.Panel2.SuspendLayout();
-			this.detailSplitContainer.SuspendLayout();
-			this.tabs.SuspendLayout();
-			this.logTab.SuspendLayout();
-			this.detailsTab.SuspendLayout();
-			this.statusBar.SuspendLayout();
-			this.mainMenu.SuspendLayout();
-			this.toolBar.SuspendLayout();
-			this.contentSplitContainer.Panel1.SuspendLayout();
-			this.contentSplitContainer.Panel2.SuspendLayout();
-			this.contentSplitContainer.SuspendLayout();
-			this.optionsGroup.SuspendLayout();
-			this.SuspendLayout();
-			this.mainSplitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.mainSplitContainer.Location = new System.Drawing.Point(0, 0);
-			this.mainSplitContainer.Name = StringTable.Strings.GetString2(0);
-			this.mainSplitContainer.Panel1.Controls.Add(this.folderTree);
-			this.mainSplitContainer.Panel2.Controls.Add(this.listSplitContainer);
-			this.mainSplitContainer.Size = new System.Drawing.Size(703, 298);
-			this.mainSplitContainer.SplitterDistance = 153;
-			this.mainSplitContainer.TabIndex = 3;
-			this.folderTree.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.folderTree.CheckBoxes = true;
-			this.folderTree.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.folderTree.FullRowSelect = true;
-			this.folderTree.HotTracking = true;
-			this.folderTree.Location = new System.Drawing.Point(0, 0);
-			this.folderTree.Name = StringTable.Strings.GetString2(34);
-			this.folderTree.ShowNodeToolTips = true;
-			this.folderTree.Size = new System.Drawing.Size(153, 298);
-			this.folderTree.TabIndex = 0;
-			this.folderTree.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.TreeNodeChecked);
-			this.folderTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.OnFolderSelected);
-			this.listSplitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listSplitContainer.Location = new System.Drawing.Point(0, 0);
-			this.listSplitContainer.Name = StringTable.Strings.GetString2(56);
-			this.listSplitContainer.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.listSplitContainer.Panel1.Controls.Add(this.ItemList);
-			this.listSplitContainer.Panel2.Controls.Add(this.detailSplitContainer);
-			this.listSplitContainer.Size = new System.Drawing.Size(546, 298);
-			this.listSplitContainer.SplitterDistance = 96;
-			this.listSplitContainer.TabIndex = 0;
-			this.ItemList.BackColor = System.Drawing.SystemColors.Window;
-			this.ItemList.BackgroundImageTiled = true;
-			this.ItemList.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.ItemList.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.ItemList.FullRowSelect = true;
-			this.ItemList.GridLines = true;
-			this.ItemList.Location = new System.Drawing.Point(0, 0);
-			this.ItemList.MultiSelect = false;
-			this.ItemList.Name = StringTable.Strings.GetString2(90);
-			this.ItemList.Size = new System.Drawing.Size(546, 96);
-			this.ItemList.TabIndex = 0;
-			this.ItemList.UseCompatibleStateImageBehavior = false;
-			this.ItemList.View = System.Windows.Forms.View.Details;
-			this.ItemList.SelectedIndexChanged += new System.EventHandler(this.ShowSelectedMessage);
-			this.detailSplitContainer.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.detailSplitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.detailSplitContainer.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
-			this.detailSplitContainer.IsSplitterFixed = true;
-			this.detailSplitContainer.Location = new System.Drawing.Point(0, 0);
-			this.detailSplitContainer.Name = StringTable.Strings.GetString2(112);
-			this.detailSplitContainer.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.detailSplitContainer.Panel1.Controls.Add(this.LoadingLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.IconListView);
-			this.detailSplitContainer.Panel1.Controls.Add(this.pathCaptionLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.pathLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.dateLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.sourceLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.sizeLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.progressLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.destinationLabel);
-			this.detailSplitContainer.Panel2.Controls.Add(this.tabs);
-			this.detailSplitContainer.Size = new System.Drawing.Size(546, 198);
-			this.detailSplitContainer.SplitterDistance = 84;
-			this.detailSplitContainer.TabIndex = 11;
-			this.LoadingLabel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.LoadingLabel.AutoSize = true;
-			this.LoadingLabel.Font = new System.Drawing.Font(StringTable.Strings.GetString2(146), 48F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.LoadingLabel.ForeColor = System.Drawing.Color.Maroon;
-			this.LoadingLabel.Location = new System.Drawing.Point(105, 1);
-			this.LoadingLabel.Name = StringTable.Strings.GetString2(182);
-			this.LoadingLabel.Size = new System.Drawing.Size(378, 79);
-			this.LoadingLabel.TabIndex = 20;
-			this.LoadingLabel.Text = StringTable.Strings.GetString2(206);
-			this.LoadingLabel.Visible = false;
-			this.IconListView.Alignment = System.Windows.Forms.ListViewAlignment.Left;
-			this.IconListView.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-			this.IconListView.BackColor = System.Drawing.SystemColors.Control;
-			this.IconListView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.IconListView.Location = new System.Drawing.Point(6, 57);
-			this.IconListView.Name = StringTable.Strings.GetString2(240);
-			this.IconListView.Scrollable = false;
-			this.IconListView.Size = new System.Drawing.Size(534, 22);
-			this.IconListView.TabIndex = 18;
-			this.IconListView.UseCompatibleStateImageBehavior = false;
-			this.IconListView.View = System.Windows.Forms.View.Tile;
-			this.pathCaptionLabel.AutoSize = true;
-			this.pathCaptionLabel.Font = new System.Drawing.Font(StringTable.Strings.GetString2(262), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.pathCaptionLabel.Location = new System.Drawing.Point(3, 9);
-			this.pathCaptionLabel.Name = StringTable.Strings.GetString2(306);
-			this.pathCaptionLabel.Size = new System.Drawing.Size(42, 13);
-			this.pathCaptionLabel.TabIndex = 3;
-			this.pathCaptionLabel.Text = StringTable.Strings.GetString2(322);
-			this.pathLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-			this.pathLabel.Location = new System.Drawing.Point(51, 9);
-			this.pathLabel.Name = StringTable.Strings.GetString2(338);
-			this.pathLabel.Size = new System.Drawing.Size(295, 16);
-			this.pathLabel.TabIndex = 6;
-			this.dateLabel.AutoSize = true;
-			this.dateLabel.Location = new System.Drawing.Point(367, 49);
-			this.dateLabel.Name = StringTable.Strings.GetString2(352);
-			this.dateLabel.Size = new System.Drawing.Size(35, 13);
-			this.dateLabel.TabIndex = 8;
-			this.dateLabel.Text = StringTable.Strings.GetString2(378);
-			this.dateLabel.Visible = false;
-			this.sourceLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.sourceLabel.AutoSize = true;
-			this.sourceLabel.Font = new System.Drawing.Font(StringTable.Strings.GetString2(262), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.sourceLabel.Location = new System.Drawing.Point(352, 9);
-			this.sourceLabel.Name = StringTable.Strings.GetString2(394);
-			this.sourceLabel.Size = new System.Drawing.Size(38, 13);
-			this.sourceLabel.TabIndex = 1;
-			this.sourceLabel.Text = StringTable.Strings.GetString2(410);
-			this.sizeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-			this.sizeLabel.Location = new System.Drawing.Point(56, 33);
-			this.sizeLabel.Name = StringTable.Strings.GetString2(424);
-			this.sizeLabel.Size = new System.Drawing.Size(290, 16);
-			this.sizeLabel.TabIndex = 7;
-			this.progressLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.progressLabel.AutoSize = true;
-			this.progressLabel.Location = new System.Drawing.Point(395, 9);
-			this.progressLabel.Name = StringTable.Strings.GetString2(444);
-			this.progressLabel.Size = new System.Drawing.Size(19, 13);
-			this.progressLabel.TabIndex = 2;
-			this.progressLabel.Text = StringTable.Strings.GetString2(458);
-			this.destinationLabel.AutoSize = true;
-			this.destinationLabel.Font = new System.Drawing.Font(StringTable.Strings.GetString2(262), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.destinationLabel.Location = new System.Drawing.Point(3, 33);
-			this.destinationLabel.Name = StringTable.Strings.GetString2(470);
-			this.destinationLabel.Size = new System.Drawing.Size(54, 13);
-			this.destinationLabel.TabIndex = 4;
-			this.destinationLabel.Text = StringTable.Strings.GetString2(486);
-			this.tabs.Alignment = System.Windows.Forms.TabAlignment.Bottom;
-			this.tabs.Controls.Add(this.logTab);
-			this.tabs.Controls.Add(this.detailsTab);
-			this.tabs.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tabs.Location = new System.Drawing.Point(0, 0);
-			this.tabs.Multiline = true;
-			this.tabs.Name = StringTable.Strings.GetString2(506);
-			this.tabs.SelectedIndex = 0;
-			this.tabs.Size = new System.Drawing.Size(544, 108);
-			this.tabs.TabIndex = 10;
-			this.logTab.Controls.Add(this.messageBrowser);
-			this.logTab.Location = new System.Drawing.Point(4, 4);
-			this.logTab.Name = StringTable.Strings.GetString2(532);
-			this.logTab.Padding = new System.Windows.Forms.Padding(3);
-			this.logTab.Size = new System.Drawing.Size(536, 82);
-			this.logTab.TabIndex = 0;
-			this.logTab.Text = StringTable.Strings.GetString2(550);
-			this.logTab.UseVisualStyleBackColor = true;
-			this.messageBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.messageBrowser.Location = new System.Drawing.Point(3, 3);
-			this.messageBrowser.MinimumSize = new System.Drawing.Size(20, 20);
-			this.messageBrowser.Name = StringTable.Strings.GetString2(572);
-			this.messageBrowser.Size = new System.Drawing.Size(530, 76);
-			this.messageBrowser.TabIndex = 0;
-			this.messageBrowser.Url = new System.Uri("", System.UriKind.Relative);
-			this.detailsTab.Controls.Add(this.logBox);
-			this.detailsTab.Location = new System.Drawing.Point(4, 4);
-			this.detailsTab.Name = StringTable.Strings.GetString2(598);
-			this.detailsTab.Padding = new System.Windows.Forms.Padding(3);
-			this.detailsTab.Size = new System.Drawing.Size(536, 82);
-			this.detailsTab.TabIndex = 1;
-			this.detailsTab.Text = StringTable.Strings.GetString2(616);
-			this.detailsTab.UseVisualStyleBackColor = true;
-			this.logBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.logBox.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.logBox.Font = new System.Drawing.Font(StringTable.Strings.GetString2(638), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.logBox.Location = new System.Drawing.Point(3, 3);
-			this.logBox.Name = StringTable.Strings.GetString2(656);
-			this.logBox.Size = new System.Drawing.Size(530, 76);
-			this.logBox.TabIndex = 10;
-			this.logBox.Text = "";
-			this.statusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.progressBar,
-            this.statusSpacerLabel,
-            this.StatusLabel});
-			this.statusBar.Location = new System.Drawing.Point(0, 505);
-			this.statusBar.Name = StringTable.Strings.GetString2(684);
-			this.statusBar.Size = new System.Drawing.Size(705, 22);
-			this.statusBar.TabIndex = 4;
-			this.statusBar.Text = StringTable.Strings.GetString2(702);
-			this.progressBar.Name = StringTable.Strings.GetString2(728);
-			this.progressBar.Size = new System.Drawing.Size(300, 16);
-			this.statusSpacerLabel.Name = StringTable.Strings.GetString2(756);
-			this.statusSpacerLabel.Size = new System.Drawing.Size(0, 17);
-			this.StatusLabel.Name = StringTable.Strings.GetString2(784);
-			this.StatusLabel.Size = new System.Drawing.Size(71, 17);
-			this.StatusLabel.Text = StringTable.Strings.GetString2(830);
-			this.mainMenu.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
-			this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fileMenuItem,
-            this.helpMenuItem});
-			this.mainMenu.Location = new System.Drawing.Point(0, 0);
-			this.mainMenu.Name = StringTable.Strings.GetString2(860);
-			this.mainMenu.Size = new System.Drawing.Size(705, 24);
-			this.mainMenu.TabIndex = 5;
-			this.mainMenu.Text = StringTable.Strings.GetString2(860);
-			this.fileMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolsMenuItem,
-            this.ExportMenuItem,
-            this.exitMenuItem});
-			this.fileMenuItem.Name = StringTable.Strings.GetString2(884);
-			this.fileMenuItem.Size = new System.Drawing.Size(37, 20);
-			this.fileMenuItem.Text = StringTable.Strings.GetString2(930);
-			this.toolsMenuItem.Name = StringTable.Strings.GetString2(942);
-			this.toolsMenuItem.Size = new System.Drawing.Size(107, 22);
-			this.toolsMenuItem.Text = StringTable.Strings.GetString2(988);
-			this.toolsMenuItem.Click += new System.EventHandler(this.BrowseNotesFile);
-			this.ExportMenuItem.Name = StringTable.Strings.GetString2(1000);
-			this.ExportMenuItem.Size = new System.Drawing.Size(107, 22);
-			this.ExportMenuItem.Text = StringTable.Strings.GetString2(1050);
-			this.ExportMenuItem.Click += new System.EventHandler(this.OnSaveMenuClick);
-			this.exitMenuItem.Name = StringTable.Strings.GetString2(1066);
-			this.exitMenuItem.Size = new System.Drawing.Size(107, 22);
-			this.exitMenuItem.Text = StringTable.Strings.GetString2(1112);
-			this.exitMenuItem.Click += new System.EventHandler(this.OnCloseClick);
-			this.helpMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.optionsMenuItem,
-            this.aboutMenuItem,
-            this.settingsMenuItem,
-            this.ActivateMenuItem});
-			this.helpMenuItem.Name = StringTable.Strings.GetString2(1124);
-			this.helpMenuItem.Size = new System.Drawing.Size(44, 20);
-			this.helpMenuItem.Text = StringTable.Strings.GetString2(1170);
-			this.optionsMenuItem.Name = StringTable.Strings.GetString2(1182);
-			this.optionsMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.optionsMenuItem.Text = StringTable.Strings.GetString2(1234);
-			this.optionsMenuItem.Click += new System.EventHandler(this.OnOpenOptionsClick);
-			this.aboutMenuItem.Name = StringTable.Strings.GetString2(1254);
-			this.aboutMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.aboutMenuItem.Text = StringTable.Strings.GetString2(1316);
-			this.aboutMenuItem.Click += new System.EventHandler(this.OnOpenHelpClick);
-			this.settingsMenuItem.Name = StringTable.Strings.GetString2(1346);
-			this.settingsMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.settingsMenuItem.Text = StringTable.Strings.GetString2(1396);
-			this.settingsMenuItem.Click += new System.EventHandler(this.OnOpenWebsiteClick);
-			this.ActivateMenuItem.Name = StringTable.Strings.GetString2(1412);
-			this.ActivateMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.ActivateMenuItem.Text = StringTable.Strings.GetString2(1490);
-			this.ActivateMenuItem.Click += new System.EventHandler(this.OnActivateClick);
-			this.toolBar.AutoSize = false;
-			this.toolBar.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
-			this.toolBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.openButton,
-            this.separator1,
-            this.ExportButton,
-            this.separator5,
-            this.LicenseButton,
-            this.separator2,
-            this.ActivateButton,
-            this.separator4,
-            this.stopButton,
-            this.separator3,
-            this.exitButton});
-			this.toolBar.Location = new System.Drawing.Point(0, 24);
-			this.toolBar.Name = StringTable.Strings.GetString2(1538);
-			this.toolBar.Size = new System.Drawing.Size(705, 73);
-			this.toolBar.TabIndex = 6;
-			this.toolBar.Text = StringTable.Strings.GetString2(1538);
-			this.openButton.AutoSize = false;
-			this.openButton.Image = global::NSFtoMBOX.Properties.Resources.OpenIcon();
-			this.openButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.openButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.openButton.Name = StringTable.Strings.GetString2(1562);
-			this.openButton.Size = new System.Drawing.Size(71, 70);
-			this.openButton.Text = StringTable.Strings.GetString2(1598);
-			this.openButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.openButton.Click += new System.EventHandler(this.OnReloadClick);
-			this.separator1.Name = StringTable.Strings.GetString2(1620);
-			this.separator1.Size = new System.Drawing.Size(6, 73);
-			this.ExportButton.AutoSize = false;
-			this.ExportButton.Image = global::NSFtoMBOX.Properties.Resources.ExportIcon();
-			this.ExportButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.ExportButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.ExportButton.Name = StringTable.Strings.GetString2(1662);
-			this.ExportButton.Size = new System.Drawing.Size(71, 70);
-			this.ExportButton.Text = StringTable.Strings.GetString2(1698);
-			this.ExportButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.ExportButton.Click += new System.EventHandler(this.OnSaveClick);
-			this.separator5.Name = StringTable.Strings.GetString2(1724);
-			this.separator5.Size = new System.Drawing.Size(6, 73);
-			this.LicenseButton.AutoSize = false;
-			this.LicenseButton.Image = global::NSFtoMBOX.Properties.Resources.LicenseIcon();
-			this.LicenseButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.LicenseButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.LicenseButton.Name = StringTable.Strings.GetString2(1766);
-			this.LicenseButton.Size = new System.Drawing.Size(71, 70);
-			this.LicenseButton.Text = StringTable.Strings.GetString2(1802);
-			this.LicenseButton.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-			this.LicenseButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.LicenseButton.Click += new System.EventHandler(this.OnOpenPurchaseClick);
-			this.separator2.Name = StringTable.Strings.GetString2(1820);
-			this.separator2.Size = new System.Drawing.Size(6, 73);
-			this.ActivateButton.AutoSize = false;
-			this.ActivateButton.Image = global::NSFtoMBOX.Properties.Resources.ActivateIcon();
-			this.ActivateButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.ActivateButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.ActivateButton.Name = StringTable.Strings.GetString2(1862);
-			this.ActivateButton.Size = new System.Drawing.Size(71, 70);
-			this.ActivateButton.Text = StringTable.Strings.GetString2(1900);
-			this.ActivateButton.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-			this.ActivateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.ActivateButton.Click += new System.EventHandler(this.OnActivationMenuClick);
-			this.separator4.Name = StringTable.Strings.GetString2(1920);
-			this.separator4.Size = new System.Drawing.Size(6, 73);
-			this.stopButton.AutoSize = false;
-			this.stopButton.Image = global::NSFtoMBOX.Properties.Resources.HelpIcon();
-			this.stopButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.stopButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.stopButton.Name = StringTable.Strings.GetString2(1962);
-			this.stopButton.Size = new System.Drawing.Size(71, 70);
-			this.stopButton.Text = StringTable.Strings.GetString2(1170);
-			this.stopButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.stopButton.Click += new System.EventHandler(this.OnOpenManualClick);
-			this.separator3.Name = StringTable.Strings.GetString2(1998);
-			this.separator3.Size = new System.Drawing.Size(6, 73);
-			this.exitButton.AutoSize = false;
-			this.exitButton.Image = global::NSFtoMBOX.Properties.Resources.Exit;
-			this.exitButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.exitButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.exitButton.Name = StringTable.Strings.GetString2(2040);
-			this.exitButton.Size = new System.Drawing.Size(71, 70);
-			this.exitButton.Text = StringTable.Strings.GetString2(1112);
-			this.exitButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.exitButton.Click += new System.EventHandler(this.OnExitClick);
-			this.iconImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(StringTable.Strings.GetString2(2076))));
-			this.iconImages.TransparentColor = System.Drawing.Color.Transparent;
-			this.iconImages.Images.SetKeyName(0, StringTable.Strings.GetString2(2124));
-			this.openDialog.DefaultExt = StringTable.Strings.GetString2(2160);
-			this.openDialog.FileName = StringTable.Strings.GetString2(2174);
-			this.contentSplitContainer.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-			this.contentSplitContainer.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.contentSplitContainer.FixedPanel = System.Windows.Forms.FixedPanel.Panel2;
-			this.contentSplitContainer.IsSplitterFixed = true;
-			this.contentSplitContainer.Location = new System.Drawing.Point(0, 100);
-			this.contentSplitContainer.Name = StringTable.Strings.GetString2(2208);
-			this.contentSplitContainer.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.contentSplitContainer.Panel1.Controls.Add(this.mainSplitContainer);
-			this.contentSplitContainer.Panel2.Controls.Add(this.optionsGroup);
-			this.contentSplitContainer.Panel2.Controls.Add(this.infoLabel);
-			this.contentSplitContainer.Size = new System.Drawing.Size(705, 402);
-			this.contentSplitContainer.SplitterDistance = 300;
-			this.contentSplitContainer.TabIndex = 7;
-			this.optionsGroup.Controls.Add(this.outputLabel);
-			this.optionsGroup.Controls.Add(this.versionLabel);
-			this.optionsGroup.Controls.Add(this.formatLabel);
-			this.optionsGroup.Location = new System.Drawing.Point(15, 20);
-			this.optionsGroup.Name = StringTable.Strings.GetString2(2242);
-			this.optionsGroup.Size = new System.Drawing.Size(677, 72);
-			this.optionsGroup.TabIndex = 1;
-			this.optionsGroup.TabStop = false;
-			this.optionsGroup.Text = StringTable.Strings.GetString2(2264);
-			this.outputLabel.AutoSize = true;
-			this.outputLabel.Location = new System.Drawing.Point(11, 56);
-			this.outputLabel.Name = StringTable.Strings.GetString2(2294);
-			this.outputLabel.Size = new System.Drawing.Size(250, 13);
-			this.outputLabel.TabIndex = 2;
-			this.outputLabel.Text = StringTable.Strings.GetString2(2310);
-			this.versionLabel.AutoSize = true;
-			this.versionLabel.Location = new System.Drawing.Point(11, 37);
-			this.versionLabel.Name = StringTable.Strings.GetString2(2416);
-			this.versionLabel.Size = new System.Drawing.Size(326, 13);
-			this.versionLabel.TabIndex = 1;
-			this.versionLabel.Text = StringTable.Strings.GetString2(2432);
-			this.formatLabel.AutoSize = true;
-			this.formatLabel.Location = new System.Drawing.Point(11, 16);
-			this.formatLabel.Name = StringTable.Strings.GetString2(2564);
-			this.formatLabel.Size = new System.Drawing.Size(327, 13);
-			this.formatLabel.TabIndex = 0;
-			this.formatLabel.Text = StringTable.Strings.GetString2(2580);
-			this.infoLabel.AutoSize = true;
-			this.infoLabel.Location = new System.Drawing.Point(11, 7);
-			this.infoLabel.Name = StringTable.Strings.GetString2(378);
-			this.infoLabel.Size = new System.Drawing.Size(432, 13);
-			this.infoLabel.TabIndex = 0;
-			this.infoLabel.Text = StringTable.Strings.GetString2(2714);
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(705, 527);
-			this.Controls.Add(this.contentSplitContainer);
-			this.Controls.Add(this.toolBar);
-			this.Controls.Add(this.statusBar);
-			this.Controls.Add(this.mainMenu);
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringTable.Strings.GetString2(2892))));
-			this.MainMenuStrip = this.mainMenu;
-			this.Name = StringTable.Strings.GetString2(2916);
-			this.Text = StringTable.Strings.GetString2(2916);
-			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.Load += new System.EventHandler(this.InitializeViews);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
-			this.mainSplitContainer.Panel1.ResumeLayout(false);
-			this.mainSplitContainer.Panel2.ResumeLayout(false);
-			this.mainSplitContainer.ResumeLayout(false);
-			this.listSplitContainer.Panel1.ResumeLayout(false);
-			this.listSplitContainer.Panel2.ResumeLayout(false);
-			this.listSplitContainer.ResumeLayout(false);
-			this.detailSplitContainer.Panel1.ResumeLayout(false);
-			this.detailSplitContainer.Panel1.PerformLayout();
-			this.detailSplitContainer.Panel2.ResumeLayout(false);
-			this.detailSplitContainer.ResumeLayout(false);
-			this.tabs.ResumeLayout(false);
-			this.logTab.ResumeLayout(false);
-			this.detailsTab.ResumeLayout(false);
-			this.statusBar.ResumeLayout(false);
-			this.statusBar.PerformLayout();
-			this.mainMenu.ResumeLayout(false);
-			this.mainMenu.PerformLayout();
-			this.toolBar.ResumeLayout(false);
-			this.toolBar.PerformLayout();
-			this.contentSplitContainer.Panel1.ResumeLayout(false);
-			this.contentSplitContainer.Panel2.ResumeLayout(false);
-			this.contentSplitContainer.Panel2.PerformLayout();
-			this.contentSplitContainer.ResumeLayout(false);
-			this.optionsGroup.ResumeLayout(false);
-			this.optionsGroup.PerformLayout();
-			this.ResumeLayout(false);
-			this.PerformLayout();
+			//
+			// The InitializeComponent() call is required for Windows Forms designer support.
+			//
+			NsfFilePath = "";
+			StatusText = "";
+			ExportSettingsState = new Storage.ResultStore();
+			SelectedFolderName = "";
+			SmallIcons = new System.Windows.Forms.ImageList();
+			LargeIcons = new System.Windows.Forms.ImageList();
+			//
+			InitializeComponent();
+		}
+
+		
+		private void InitializeViews(object sender, System.EventArgs e)
+		{		
+			ExportButton.Enabled = false;
+			ExportMenuItem.Enabled = false;
+			SetupColumns("");
+			folderTree.Invoke(new MethodInvoker(ApplyTreeImages));	
+			SmallIcons.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+			LargeIcons.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+			SmallIcons.ImageSize = new System.Drawing.Size(16,16);
+			LargeIcons.ImageSize = new System.Drawing.Size(16,16);
+			IconManager = new IconListManager(SmallIcons, LargeIcons);
+			IconListView.SmallImageList = SmallIcons;
+			IconListView.LargeImageList = LargeIcons; 
+			StatusLabel.Text = "";
+			TempDirectory = System.IO.Path.GetTempPath();
+			UpdateActivationState();
+		}
+		
+		private void UpdateActivationState()
+		{
+			if(validate_software_activation() == true)
+			{
+				try
+				{
+					StatusText = StringTable.Strings.GetString2(2930);
+					this.Text = StringTable.Strings.GetString2(2942);
+					ActivateMenuItem.Enabled = false;
+					LicenseButton.Enabled = false;
+					ActivateMenuItem.Text = StringTable.Strings.GetString2(3066);
+					ActivateButton.Enabled = false;
+					ActivateButton.Text = StringTable.Strings.GetString2(3106);
+				}
+				catch(Exception error)
+				{
+					MessageBox.Show(error.Message);
+				}
+			}
+			else
+			{		
+				try
+				{
+					StatusText = StringTable.Strings.GetString2(3130);
+					this.Text = StringTable.Strings.GetString2(3142);
+					ActivateMenuItem.Enabled = true;
+					ActivateButton.Enabled = true;
+					ActivateButton.Text = StringTable.Strings.GetString2(1900);
+					ActivateMenuItem.Text = StringTable.Strings.GetString2(3268);
+				}
+				catch(Exception error)
+				{
+					MessageBox.Show(error.Message);
+				}					
+			}
+		}
+		
+		private void SetupColumns(string value)
+		{
+			if(ItemList.Columns.Count>0)
+			{
+				ItemList.Columns.Clear();
+			}
+			if(value == StringTable.Strings.GetString2(3306))
+			{
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3318), 50,HorizontalAlignment.Left);
+				ItemList.Columns.Add( "", 1, HorizontalAlignment.Left );
+				ItemList.Columns.Add( StringTable.Strings.GetString2(3330), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3342), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3350), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3368), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3380), 150, HorizontalAlignment.Left);		
+			}
+			else if(value == StringTable.Strings.GetString2(3410))
+			{
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3318), 50,HorizontalAlignment.Left);
+				ItemList.Columns.Add( "", 1, HorizontalAlignment.Left );
+				ItemList.Columns.Add( StringTable.Strings.GetString2(3330), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3420), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3350), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3368), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3380), 150, HorizontalAlignment.Left);
+			}
+			else if(value == StringTable.Strings.GetString2(3440))
+			{
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3318), 50,HorizontalAlignment.Left);
+				ItemList.Columns.Add( "", 1, HorizontalAlignment.Left );
+				ItemList.Columns.Add( StringTable.Strings.GetString2(3330), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3350), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3368), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3380), 150, HorizontalAlignment.Left);
+			}
+			else if(value == StringTable.Strings.GetString2(3452))
+			{
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3318), 50,HorizontalAlignment.Left);
+				ItemList.Columns.Add( "", 1, HorizontalAlignment.Left );
+				ItemList.Columns.Add( StringTable.Strings.GetString2(3470), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3492), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3512), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3540), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3380), 150, HorizontalAlignment.Left);
+			}
+			else
+			{
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3318), 50, HorizontalAlignment.Left);
+				ItemList.Columns.Add("", 1, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3330), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3342), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3350), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3368), 200, HorizontalAlignment.Left);
+				ItemList.Columns.Add(StringTable.Strings.GetString2(3380), 150, HorizontalAlignment.Left);
+			}
+		}
+
+		private void BrowseNotesFile(object sender, System.EventArgs e)
+		{
+			OpenFileDialog dlg = new OpenFileDialog();
+			
+			dlg.InitialDirectory = StringTable.Strings.GetString2(3554);
+			dlg.Filter = StringTable.Strings.GetString2(3564);
+			dlg.RestoreDirectory = false;
+			dlg.ShowHelp = true;
+			if (dlg.ShowDialog() == DialogResult.OK)
+			{
+				NsfFilePath = dlg.FileName;
+				folderTree.Invoke(new MethodInvoker(ClearTreeNodes));
+				folderTree.Invoke(new MethodInvoker(EnableTree));
+				ItemList.Invoke(new MethodInvoker(ClearItemList));
+				
+				try
+				{
+					SpecialFolders = null;
+					OtherFolders = null;
+					RootFolders = null;
+					try
+					{
+                        if (WorkThread.IsAlive &&
+                            WorkThread != null)
+                        {
+                            StopWorkThread();
+                        }										
+					}
+					catch
+					{						
+					}
+
+					DominoSession = new Domino.NotesSessionClass();
+					DominoSession.Initialize("");
+					DominoSession.ConvertMime = false;				
+						
+					database = DominoSession.GetDatabase("", NsfFilePath, false);
+						
+					SpecialFolders = new ListOfFolder();
+					OtherFolders = new ListOfFolder();
+					RootFolders = new ListOfFolder();
+					
+					StatusLabel.Text = StringTable.Strings.GetString2(3656);
+					LoadingLabel.Visible = true;
+
+					this.Enabled = false;
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message);
+					return;
+				}
+					
+				if (database != null)
+				{
+					object[] thisViews = database.Views as object[];
+					int layeri = 0;
+					foreach (object thisView in thisViews)
+					{				
+						layeri++;
+						if (layeri > 99)
+						{
+							layeri = 0;
+						}
+						progressBar.Value = layeri;
+					
+						try
+						{
+							Domino.NotesView v = thisView as Domino.NotesView;
+							string ViewName = v.Name;
+							CurrentFolder = new FolderList();							
+							CurrentFolder.foldername = v.Name;
+							CurrentFolder.record = v.EntryCount;
+							if( ViewName == StringTable.Strings.GetString2(3682) ||
+								ViewName == StringTable.Strings.GetString2(3736) ||
+								ViewName == StringTable.Strings.GetString2(3770) ||
+								ViewName == StringTable.Strings.GetString2(3792) ||
+								ViewName == StringTable.Strings.GetString2(3870) ||
+								ViewName == StringTable.Strings.GetString2(3910) ||
+								ViewName == StringTable.Strings.GetString2(3952) ||
+								ViewName == StringTable.Strings.GetString2(4000) ||
+								ViewName == StringTable.Strings.GetString2(4046) ||
+								ViewName == StringTable.Strings.GetString2(4072))
+								{
+										
+								}
+							else
+							{
+								if(ViewName.IndexOf(StringTable.Strings.GetString2(4088)) == -1)
+								{
+									CurrentFolder.type = StringTable.Strings.GetString2(4094);
+									ViewName = StringTable.Strings.GetString2(4106) + ViewName;
+									CurrentFolder.folderpath = ViewName;
+									RootFolders.Add(CurrentFolder);
+								}
+								else
+								{
+									if( ViewName == StringTable.Strings.GetString2(4182) ||
+										ViewName == StringTable.Strings.GetString2(4204) ||
+										ViewName == StringTable.Strings.GetString2(4230) ||
+										ViewName == StringTable.Strings.GetString2(4256) ||
+										ViewName == StringTable.Strings.GetString2(4282) ||
+										ViewName == StringTable.Strings.GetString2(4302) ||
+										ViewName == StringTable.Strings.GetString2(4322) ||
+										ViewName == StringTable.Strings.GetString2(4350) ||
+										ViewName == StringTable.Strings.GetString2(4366) ||
+										ViewName == StringTable.Strings.GetString2(4390) ||
+										ViewName == StringTable.Strings.GetString2(4408) ||
+										ViewName == StringTable.Strings.GetString2(4430))
+										{
+			
+											ViewName = StringTable.Strings.GetString2(4480) + ViewName;
+											CurrentFolder.folderpath = ViewName;
+											CurrentFolder.type = StringTable.Strings.GetString2(4540);
+											SpecialFolders.Add(CurrentFolder);
+										}
+										else
+										{
+											CurrentFolder.type = StringTable.Strings.GetString2(4558);
+											ViewName = StringTable.Strings.GetString2(4574) + ViewName;
+											CurrentFolder.folderpath = ViewName;
+											OtherFolders.Add(CurrentFolder);
+										}
+								}
+							}
+						}
+						catch (Exception ex)
+						{
+							MessageBox.Show(ex.Message);
+
+						}	
+					}				
+				}
+				else
+				{
+					MessageBox.Show(StringTable.Strings.GetString2(4662));
+				}	
+
+				for (int i = 0; i < SpecialFolders.Count; i++)
+				{
+					FolderList fl1 = (FolderList)SpecialFolders.Retrieve(i);
+					string folderpath = fl1.folderpath;
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+					AddPathNodes(folderTree, folderpath, '\\');
+				}
+				for (int i = 0; i < RootFolders.Count; i++)
+				{
+					FolderList fl2 = (FolderList)RootFolders.Retrieve(i);
+					string folderpath = fl2.folderpath;
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+					AddPathNodes(folderTree, folderpath, '\\');
+				}	
+
+				for (int i = 0; i < OtherFolders.Count; i++)
+				{
+					FolderList fl3 = (FolderList)OtherFolders.Retrieve(i);
+					string folderpath = fl3.folderpath;
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+					
+					if(folderpath.IndexOf(StringTable.Strings.GetString2(4750)) != -1)
+					{
+						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4768), "");
+						AddPathNodes(folderTree, folderpath, '\\');					
+					}
+				}
+				progressBar.Value = 0;
+				StatusLabel.Text = "";
+				folderTree.Invoke(new MethodInvoker(EndTreeUpdate));
+				LoadingLabel.Invoke(new MethodInvoker(HideStatusLabel));
+				this.Enabled = true;
+				if (database != null)
+				{
+					MessageBox.Show(StringTable.Strings.GetString2(4800));
+					ExportButton.Enabled = true;
+					ExportMenuItem.Enabled = true;
+				}
+			}
+			
+		}
+		private void AddPathNodes(TreeView treeView, string path, char separator)
+		{
+			TreeNode lastNode = null;
+			
+			string subPathAgg = string.Empty;
+			foreach (string subPath in path.Split(separator))
+			{				
+				subPathAgg += subPath + separator;
+				TreeNode[] nodes = treeView.Nodes.Find(subPathAgg, true);
+				if (nodes.Length == 0)
+					if (lastNode == null)
+						lastNode = treeView.Nodes.Add(subPathAgg, subPath);
+					else
+						lastNode = lastNode.Nodes.Add(subPathAgg, subPath);
+				else
+					lastNode = nodes[0];
+			}
+			lastNode = null;
+			
+		}
+
+		private void TreeNodeChecked(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		{
+			folderTree.Invoke(new MethodInvoker(BeginTreeUpdate));
+			if(e.Node.Checked)
+			{
+				SetChildrenChecked(e.Node,true);
+			}
+			else
+			{
+				SetChildrenChecked(e.Node,false);
+			}
+			folderTree.Invoke(new MethodInvoker(EndTreeUpdate));
+		}
+		
+		//Recursively check children list
+		private bool SetChildrenChecked(TreeNode root,bool value)
+		{
+			if(root.Nodes.Count==0)
+			{
+				return false;
+			}			
+			foreach(TreeNode node in root.Nodes)
+			{
+				node.Checked = value;
+				if(SetChildrenChecked(node,value))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		private void OnFolderSelected(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		{
+            try
+            {
+                if (WorkThread.IsAlive &&
+                    WorkThread != null)
+                {
+                    StopWorkThread();
+                }
+            }
+            catch
+            {
+            }
+			try
+			{
+				TreeNode thisNode = folderTree.SelectedNode;
+				string path = "";
+				SelectedFolderName = "";
+				path = thisNode.FullPath;
+				ItemList.Items.Clear();
+				ShowSelectedMessage(null, null);
+				if (path != "")
+				{
+					for (int i = 0; i < SpecialFolders.Count; i++)
+					{
+						FolderList fl1 = (FolderList)SpecialFolders.Retrieve(i);
+						string folderpath = fl1.folderpath;
+						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+						
+						if (path == folderpath)
+						{
+							SelectedFolderName = fl1.foldername;
+						}
+					}
+					if (SelectedFolderName == "")
+					{
+						for (int i = 0; i < OtherFolders.Count; i++)
+						{
+							FolderList fl2 = (FolderList)OtherFolders.Retrieve(i);
+							string folderpath = fl2.folderpath;
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+							if (folderpath.IndexOf(StringTable.Strings.GetString2(4750)) != -1)
+							{
+								folderpath = folderpath.Replace(StringTable.Strings.GetString2(4768), "");
+							}
+							
+							if (path == folderpath)
+							{
+								SelectedFolderName = fl2.foldername;
+							}
+						}
+					}
+					if (SelectedFolderName == "")
+					{
+						for (int i = 0; i < RootFolders.Count; i++)
+						{
+							FolderList fl3 = (FolderList)RootFolders.Retrieve(i);
+							string folderpath = fl3.folderpath;
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
+							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
+							
+							if (path == folderpath)
+							{
+								SelectedFolderName = fl3.foldername;
+							}
+						}
+					}			
+				}
+
+				if (SelectedFolderName != "")
+				{
+					WorkThread = new Thread(new ThreadStart(WorkThreadFunction));
+					WorkThread.Start();
+				}
+			}
+			catch(Exception except)
+			{
+				MessageBox.Show(except.Message.ToString());
+			}
+		}
+
+		private void ShowSelectedMessage(object sender, System.EventArgs e)
+		{
+			pathLabel.Text = "";
+			progressLabel.Text = "";
+			sizeLabel.Text = "";
+			logBox.Text = "";
+			messageBrowser.DocumentText = "";
+			IconListView.Items.Clear();
+			if (ItemList.SelectedIndices.Count == 0 || ItemList.SelectedIndices[0] >= ExportSettingsState.Count())
+			{
+				return;
+			}
+			Models.MailRecord record = ExportSettingsState.Retrieve(ItemList.SelectedIndices[0]);
+			string text = record.Content;
+			if (record.HtmlBody == null)
+			{
+				// not a mail: show every field the loader stored
+				text = string.Join(Environment.NewLine, typeof(Models.MailRecord).GetProperties()
+					.Where(p => p.PropertyType == typeof(string) && p.Name != "AttachmentNames")
+					.Select(p => (string)p.GetValue(record)).Where(v => !string.IsNullOrEmpty(v)).ToArray());
+			}
+			else if (text == "")
+			{
+				text = CleanMessageText(record.HtmlBody);
+			}
+			pathLabel.Text = record.FromName ?? record.Content ?? (record.Field26 == "" ? record.Field46 : record.Field26);
+			progressLabel.Text = record.MessageId;
+			sizeLabel.Text = record.Subject;
+			logBox.Text = text;
+			messageBrowser.DocumentText = string.IsNullOrEmpty(record.HtmlBody) ? text : record.HtmlBody;
+			foreach (string name in (record.AttachmentNames ?? "").Split(';'))
+			{
+				if (name != "")
+				{
+					IconListView.Items.Add(name);
+				}
+			}
 		}
 	}
+	
 }
