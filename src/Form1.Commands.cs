@@ -152,7 +152,7 @@ namespace NSFtoMBOX
             }
             return count;
         }
-        private void OnSaveClick(object sender, System.EventArgs e)
+        private void OnExportClick(object sender, System.EventArgs e)
         {
             int foldercount;
             foldercount = CountCheckedNodes(folderTree.Nodes);
@@ -182,7 +182,7 @@ namespace NSFtoMBOX
                 saveDialog.ShowDialog();
             }
         }
-        private void OnReloadClick(object sender, EventArgs e)
+        private void OnOpenClick(object sender, EventArgs e)
         {
             BrowseNotesFile(null, null);
         }
@@ -207,11 +207,11 @@ namespace NSFtoMBOX
             {
             }
         }
-        private void OnSaveMenuClick(object sender, System.EventArgs e)
+        private void OnExportMenuClick(object sender, System.EventArgs e)
         {
-            OnSaveClick(null, null);
+            OnExportClick(null, null);
         }
-        private void OnOpenOptionsClick(object sender, System.EventArgs e)
+        private void OnAboutClick(object sender, System.EventArgs e)
         {
             ConvertDialogState state = new ConvertDialogState();
             state.owner = this;
@@ -222,7 +222,7 @@ namespace NSFtoMBOX
                 state.abForm = new AboutBox.AboutForm();
                 state.abForm.Owner = this;
                 state.abForm.StartPosition = FormStartPosition.CenterScreen;
-                state.abForm.FormClosed += state.OnExternalFormClosed;
+                state.abForm.FormClosed += state.OnAboutFormClosed;
                 state.abForm.ShowDialog();
             }
             UpdateActivationState();
@@ -235,7 +235,7 @@ namespace NSFtoMBOX
             }
             catch (Exception) { }
         }
-        private void OnOpenWebsiteClick(object sender, System.EventArgs e)
+        private void OnBuyClick(object sender, System.EventArgs e)
         {
             System.Diagnostics.Process.Start(StringTable.Strings.GetString2(13370));
         }
@@ -255,7 +255,7 @@ namespace NSFtoMBOX
                 state.abForm.ShowDialog();
             }
         }
-        private void OnActivationMenuClick(object sender, System.EventArgs e)
+        private void OnActivateButtonClick(object sender, System.EventArgs e)
         {
             ActivationRefreshState state = new ActivationRefreshState();
             state.owner = this;
@@ -267,7 +267,7 @@ namespace NSFtoMBOX
                 state.abForm.Owner = this;
 
                 state.abForm.StartPosition = FormStartPosition.CenterScreen;
-                state.abForm.FormClosed += state.OnPreviewFormClosed;
+                state.abForm.FormClosed += state.OnActivationFormClosed;
                 state.abForm.ShowDialog();
             }
             UpdateActivationState();

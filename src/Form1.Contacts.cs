@@ -12,9 +12,9 @@ namespace NSFtoMBOX
         {
             try
             {
-                if (this.ExportSettingsState.Count() > 0)
+                if (this.ListedRecords.Count() > 0)
                 {
-                    this.ExportSettingsState.Clear();
+                    this.ListedRecords.Clear();
                 }
                 this.ItemList.Invoke((MethodInvoker)delegate { this.SetupColumns(StringTable.Strings.GetString2(3452)); });
                 if (this.database != null)
@@ -241,7 +241,7 @@ namespace NSFtoMBOX
                             this.currentRecord.Field55 = field55;
                             this.currentRecord.Field54 = field54;
                             this.currentRecord.AttachmentNames = attachments;
-                            this.ExportSettingsState.Add(this.currentRecord);
+                            this.ListedRecords.Add(this.currentRecord);
                             this.statusBar.Invoke((MethodInvoker)delegate { this.progressBar.Value = i; });
                         }
                         catch (Exception ex)

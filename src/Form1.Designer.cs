@@ -13,7 +13,7 @@ namespace NSFtoMBOX
         private System.Windows.Forms.ToolStrip toolBar;
         private System.Windows.Forms.ImageList iconImages;
         private System.Windows.Forms.ToolStripMenuItem fileMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ExportMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitMenuItem;
         private System.Windows.Forms.FolderBrowserDialog folderDialog;
@@ -35,7 +35,7 @@ namespace NSFtoMBOX
         private System.Windows.Forms.ToolStripSeparator separator1;
         private System.Windows.Forms.ToolStripButton ExportButton;
         private System.Windows.Forms.ToolStripSeparator separator2;
-        private System.Windows.Forms.ToolStripButton stopButton;
+        private System.Windows.Forms.ToolStripButton helpButton;
         private System.Windows.Forms.ToolStripSeparator separator3;
         private System.Windows.Forms.ToolStripButton exitButton;
         private System.Windows.Forms.ToolStripProgressBar progressBar;
@@ -48,9 +48,9 @@ namespace NSFtoMBOX
         private System.Windows.Forms.Label outputLabel;
         private System.Windows.Forms.Label versionLabel;
         private System.Windows.Forms.ToolStripMenuItem helpMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem optionsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem settingsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpContentsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem buyMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ActivateMenuItem;
         private System.Windows.Forms.Label LoadingLabel;
         private System.Windows.Forms.ToolStripButton ActivateButton;
@@ -64,7 +64,7 @@ namespace NSFtoMBOX
         private ListOfFolder SpecialFolders;
         private ListOfFolder OtherFolders;
         private ListOfFolder RootFolders;
-        private Storage.ResultStore ExportSettingsState;
+        private Storage.ResultStore ListedRecords;
         private FolderList CurrentFolder;
         private Models.MailRecord currentRecord;
         private SaveData saveDialog;

@@ -25,7 +25,7 @@ namespace NSFtoMBOX
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public void OnExternalFormClosed(object o, System.Windows.Forms.FormClosedEventArgs arg)
+            public void OnAboutFormClosed(object o, System.Windows.Forms.FormClosedEventArgs arg)
             {
                 abForm = null;
                 owner.Enabled = true;
@@ -61,7 +61,7 @@ namespace NSFtoMBOX
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            public void OnPreviewFormClosed(object o, System.Windows.Forms.FormClosedEventArgs arg)
+            public void OnActivationFormClosed(object o, System.Windows.Forms.FormClosedEventArgs arg)
             {
                 abForm = null;
                 owner.Enabled = true;

@@ -20,18 +20,18 @@ namespace NSFtoMBOX
 				statusBar.Invoke((MethodInvoker)delegate { folderTree.Enabled = false; StatusLabel.Text = StringResources.GetString2(3656); });
 				try
 				{
-					if (ExportSettingsState.Count() > 0)
+					if (ListedRecords.Count() > 0)
 					{
-						for (int i = 0; i < ExportSettingsState.Count(); i++)
+						for (int i = 0; i < ListedRecords.Count(); i++)
 						{
-							ExportSettingsState.RemoveFirst();
+							ListedRecords.RemoveFirst();
 						}
 					}
 				}
 				catch (Exception)
 				{
 				}
-				ExportSettingsState = new ResultStore();
+				ListedRecords = new ResultStore();
 				if (SelectedFolderName.IndexOf(StringResources.GetString2(4852)) != -1)
 				{
 					LoadViewEntries(SelectedFolderName);
@@ -78,9 +78,9 @@ namespace NSFtoMBOX
 		{
 			try
 			{
-				if (ExportSettingsState.Count() > 0)
+				if (ListedRecords.Count() > 0)
 				{
-					ExportSettingsState.RemoveFirst();
+					ListedRecords.RemoveFirst();
 				}
 				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3440)); });
 				if (database != null)
@@ -197,7 +197,7 @@ namespace NSFtoMBOX
 						}
 						currentRecord.Location = pocopath;
 						currentRecord.MessageId = emsgid;
-						ExportSettingsState.Add(currentRecord);
+						ListedRecords.Add(currentRecord);
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}
 				}
@@ -213,9 +213,9 @@ namespace NSFtoMBOX
 		{
 			try
 			{
-				if (ExportSettingsState.Count() > 0)
+				if (ListedRecords.Count() > 0)
 				{
-					ExportSettingsState.RemoveFirst();
+					ListedRecords.RemoveFirst();
 				}
 				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3410)); });
 				if (database != null)
@@ -313,7 +313,7 @@ namespace NSFtoMBOX
 						}
 						currentRecord.Location = locationstr;
 						currentRecord.MessageId = emsgid;
-						ExportSettingsState.Add(currentRecord);
+						ListedRecords.Add(currentRecord);
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}
 				}

@@ -37,13 +37,13 @@ namespace NSFtoMBOX
 			this.StatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
 			this.mainMenu = new System.Windows.Forms.MenuStrip();
 			this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.openMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.ExportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.optionsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.settingsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpContentsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.buyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.ActivateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolBar = new System.Windows.Forms.ToolStrip();
 			this.openButton = new System.Windows.Forms.ToolStripButton();
@@ -54,7 +54,7 @@ namespace NSFtoMBOX
 			this.separator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.ActivateButton = new System.Windows.Forms.ToolStripButton();
 			this.separator4 = new System.Windows.Forms.ToolStripSeparator();
-			this.stopButton = new System.Windows.Forms.ToolStripButton();
+			this.helpButton = new System.Windows.Forms.ToolStripButton();
 			this.separator3 = new System.Windows.Forms.ToolStripSeparator();
 			this.exitButton = new System.Windows.Forms.ToolStripButton();
 			this.iconImages = new System.Windows.Forms.ImageList(this.components);
@@ -285,44 +285,44 @@ namespace NSFtoMBOX
 			this.mainMenu.TabIndex = 5;
 			this.mainMenu.Text = StringTable.Strings.GetString2(860);
 			this.fileMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolsMenuItem,
+            this.openMenuItem,
             this.ExportMenuItem,
             this.exitMenuItem});
 			this.fileMenuItem.Name = StringTable.Strings.GetString2(884);
 			this.fileMenuItem.Size = new System.Drawing.Size(37, 20);
 			this.fileMenuItem.Text = StringTable.Strings.GetString2(930);
-			this.toolsMenuItem.Name = StringTable.Strings.GetString2(942);
-			this.toolsMenuItem.Size = new System.Drawing.Size(107, 22);
-			this.toolsMenuItem.Text = StringTable.Strings.GetString2(988);
-			this.toolsMenuItem.Click += new System.EventHandler(this.BrowseNotesFile);
+			this.openMenuItem.Name = StringTable.Strings.GetString2(942);
+			this.openMenuItem.Size = new System.Drawing.Size(107, 22);
+			this.openMenuItem.Text = StringTable.Strings.GetString2(988);
+			this.openMenuItem.Click += new System.EventHandler(this.BrowseNotesFile);
 			this.ExportMenuItem.Name = StringTable.Strings.GetString2(1000);
 			this.ExportMenuItem.Size = new System.Drawing.Size(107, 22);
 			this.ExportMenuItem.Text = StringTable.Strings.GetString2(1050);
-			this.ExportMenuItem.Click += new System.EventHandler(this.OnSaveMenuClick);
+			this.ExportMenuItem.Click += new System.EventHandler(this.OnExportMenuClick);
 			this.exitMenuItem.Name = StringTable.Strings.GetString2(1066);
 			this.exitMenuItem.Size = new System.Drawing.Size(107, 22);
 			this.exitMenuItem.Text = StringTable.Strings.GetString2(1112);
 			this.exitMenuItem.Click += new System.EventHandler(this.OnCloseClick);
 			this.helpMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.optionsMenuItem,
             this.aboutMenuItem,
-            this.settingsMenuItem,
+            this.helpContentsMenuItem,
+            this.buyMenuItem,
             this.ActivateMenuItem});
 			this.helpMenuItem.Name = StringTable.Strings.GetString2(1124);
 			this.helpMenuItem.Size = new System.Drawing.Size(44, 20);
 			this.helpMenuItem.Text = StringTable.Strings.GetString2(1170);
-			this.optionsMenuItem.Name = StringTable.Strings.GetString2(1182);
-			this.optionsMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.optionsMenuItem.Text = StringTable.Strings.GetString2(1234);
-			this.optionsMenuItem.Click += new System.EventHandler(this.OnOpenOptionsClick);
-			this.aboutMenuItem.Name = StringTable.Strings.GetString2(1254);
+			this.aboutMenuItem.Name = StringTable.Strings.GetString2(1182);
 			this.aboutMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.aboutMenuItem.Text = StringTable.Strings.GetString2(1316);
-			this.aboutMenuItem.Click += new System.EventHandler(this.OnOpenHelpClick);
-			this.settingsMenuItem.Name = StringTable.Strings.GetString2(1346);
-			this.settingsMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.settingsMenuItem.Text = StringTable.Strings.GetString2(1396);
-			this.settingsMenuItem.Click += new System.EventHandler(this.OnOpenWebsiteClick);
+			this.aboutMenuItem.Text = StringTable.Strings.GetString2(1234);
+			this.aboutMenuItem.Click += new System.EventHandler(this.OnAboutClick);
+			this.helpContentsMenuItem.Name = StringTable.Strings.GetString2(1254);
+			this.helpContentsMenuItem.Size = new System.Drawing.Size(196, 22);
+			this.helpContentsMenuItem.Text = StringTable.Strings.GetString2(1316);
+			this.helpContentsMenuItem.Click += new System.EventHandler(this.OnOpenHelpClick);
+			this.buyMenuItem.Name = StringTable.Strings.GetString2(1346);
+			this.buyMenuItem.Size = new System.Drawing.Size(196, 22);
+			this.buyMenuItem.Text = StringTable.Strings.GetString2(1396);
+			this.buyMenuItem.Click += new System.EventHandler(this.OnBuyClick);
 			this.ActivateMenuItem.Name = StringTable.Strings.GetString2(1412);
 			this.ActivateMenuItem.Size = new System.Drawing.Size(196, 22);
 			this.ActivateMenuItem.Text = StringTable.Strings.GetString2(1490);
@@ -338,7 +338,7 @@ namespace NSFtoMBOX
             this.separator2,
             this.ActivateButton,
             this.separator4,
-            this.stopButton,
+            this.helpButton,
             this.separator3,
             this.exitButton});
 			this.toolBar.Location = new System.Drawing.Point(0, 24);
@@ -354,7 +354,7 @@ namespace NSFtoMBOX
 			this.openButton.Size = new System.Drawing.Size(71, 70);
 			this.openButton.Text = StringTable.Strings.GetString2(1598);
 			this.openButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.openButton.Click += new System.EventHandler(this.OnReloadClick);
+			this.openButton.Click += new System.EventHandler(this.OnOpenClick);
 			this.separator1.Name = StringTable.Strings.GetString2(1620);
 			this.separator1.Size = new System.Drawing.Size(6, 73);
 			this.ExportButton.AutoSize = false;
@@ -365,7 +365,7 @@ namespace NSFtoMBOX
 			this.ExportButton.Size = new System.Drawing.Size(71, 70);
 			this.ExportButton.Text = StringTable.Strings.GetString2(1698);
 			this.ExportButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.ExportButton.Click += new System.EventHandler(this.OnSaveClick);
+			this.ExportButton.Click += new System.EventHandler(this.OnExportClick);
 			this.separator5.Name = StringTable.Strings.GetString2(1724);
 			this.separator5.Size = new System.Drawing.Size(6, 73);
 			this.LicenseButton.AutoSize = false;
@@ -389,18 +389,18 @@ namespace NSFtoMBOX
 			this.ActivateButton.Text = StringTable.Strings.GetString2(1900);
 			this.ActivateButton.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
 			this.ActivateButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.ActivateButton.Click += new System.EventHandler(this.OnActivationMenuClick);
+			this.ActivateButton.Click += new System.EventHandler(this.OnActivateButtonClick);
 			this.separator4.Name = StringTable.Strings.GetString2(1920);
 			this.separator4.Size = new System.Drawing.Size(6, 73);
-			this.stopButton.AutoSize = false;
-			this.stopButton.Image = global::NSFtoMBOX.Properties.Resources.HelpIcon();
-			this.stopButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-			this.stopButton.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.stopButton.Name = StringTable.Strings.GetString2(1962);
-			this.stopButton.Size = new System.Drawing.Size(71, 70);
-			this.stopButton.Text = StringTable.Strings.GetString2(1170);
-			this.stopButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-			this.stopButton.Click += new System.EventHandler(this.OnOpenManualClick);
+			this.helpButton.AutoSize = false;
+			this.helpButton.Image = global::NSFtoMBOX.Properties.Resources.HelpIcon();
+			this.helpButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+			this.helpButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.helpButton.Name = StringTable.Strings.GetString2(1962);
+			this.helpButton.Size = new System.Drawing.Size(71, 70);
+			this.helpButton.Text = StringTable.Strings.GetString2(1170);
+			this.helpButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+			this.helpButton.Click += new System.EventHandler(this.OnOpenManualClick);
 			this.separator3.Name = StringTable.Strings.GetString2(1998);
 			this.separator3.Size = new System.Drawing.Size(6, 73);
 			this.exitButton.AutoSize = false;

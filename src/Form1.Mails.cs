@@ -41,9 +41,9 @@ namespace NSFtoMBOX
             AttachmentList attachment;
 
             try {
-                if (ExportSettingsState.Count() > 0)
+                if (ListedRecords.Count() > 0)
                 {
-                    ExportSettingsState.Clear();
+                    ListedRecords.Clear();
                 }
 
 
@@ -301,7 +301,7 @@ namespace NSFtoMBOX
                         {
                             currentRecord.Attachments.Add(attachments);
                         }
-                        ExportSettingsState.Add(currentRecord);
+                        ListedRecords.Add(currentRecord);
                         statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = schleife; });
                     }
                 }

@@ -18,7 +18,7 @@ namespace NSFtoMBOX
 			//
 			NsfFilePath = "";
 			StatusText = "";
-			ExportSettingsState = new Storage.ResultStore();
+			ListedRecords = new Storage.ResultStore();
 			SelectedFolderName = "";
 			SmallIcons = new System.Windows.Forms.ImageList();
 			LargeIcons = new System.Windows.Forms.ImageList();
@@ -471,11 +471,11 @@ namespace NSFtoMBOX
 			logBox.Text = "";
 			messageBrowser.DocumentText = "";
 			IconListView.Items.Clear();
-			if (ItemList.SelectedIndices.Count == 0 || ItemList.SelectedIndices[0] >= ExportSettingsState.Count())
+			if (ItemList.SelectedIndices.Count == 0 || ItemList.SelectedIndices[0] >= ListedRecords.Count())
 			{
 				return;
 			}
-			Models.MailRecord record = ExportSettingsState.Retrieve(ItemList.SelectedIndices[0]);
+			Models.MailRecord record = ListedRecords.Retrieve(ItemList.SelectedIndices[0]);
 			string text = record.Content;
 			if (record.HtmlBody == null)
 			{

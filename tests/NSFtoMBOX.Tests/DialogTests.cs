@@ -63,7 +63,7 @@ namespace NSFtoMBOX.Tests
                     Ui.Get<Button>(f, "okButton").PerformClick();
                     return true;
                 };
-                ui.Control<ToolStripMenuItem>("optionsMenuItem").PerformClick();
+                ui.Control<ToolStripMenuItem>("aboutMenuItem").PerformClick();
                 Assert.Equal("About NSFtoMBOX", title);
                 Assert.True(ui.Form.Enabled);
             }

@@ -88,7 +88,7 @@ namespace NSFtoMBOX.Tests
         public void Open(string path)
         {
             Answer = f => ChooseFile(f, path);
-            Control<ToolStripMenuItem>("toolsMenuItem").PerformClick();
+            Control<ToolStripMenuItem>("openMenuItem").PerformClick();
         }
 
         public static bool ChooseFile(Form dialog, string path)
