@@ -8,7 +8,7 @@ namespace NSFtoMBOX
     public partial class Form1 : Form
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void LoadViewEntries(string viewName)
+        private void LoadContacts(string viewName)
         {
             try
             {

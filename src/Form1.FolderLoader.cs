@@ -13,7 +13,7 @@ namespace NSFtoMBOX
 	public partial class Form1 : Form
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void WorkThreadFunction()
+		public void LoadSelectedFolder()
 		{
 			try
 			{
@@ -34,27 +34,27 @@ namespace NSFtoMBOX
 				ListedRecords = new ResultStore();
 				if (SelectedFolderName.IndexOf(StringResources.GetString2(4852)) != -1)
 				{
-					LoadViewEntries(SelectedFolderName);
+					LoadContacts(SelectedFolderName);
 				}
 				else if (SelectedFolderName.IndexOf(StringResources.GetString2(4870)) != -1)
 				{
-					ImportViewItems(SelectedFolderName);
+					LoadCalendarEntries(SelectedFolderName);
 				}
 				else if (SelectedFolderName == StringResources.GetString2(4430))
 				{
-					ImportViewItems(SelectedFolderName);
+					LoadCalendarEntries(SelectedFolderName);
 				}
 				else if (SelectedFolderName.IndexOf(StringResources.GetString2(4890)) != -1)
 				{
-					ImportViewAttachments(SelectedFolderName);
+					LoadToDoEntries(SelectedFolderName);
 				}
 				else if (SelectedFolderName.IndexOf(StringResources.GetString2(4750)) != -1)
 				{
-					ImportViewAttachments(SelectedFolderName);
+					LoadToDoEntries(SelectedFolderName);
 				}
 				else
 				{
-					ExportView(SelectedFolderName);
+					LoadMails(SelectedFolderName);
 				}
 				folderTree.Invoke((MethodInvoker)delegate
 				{
@@ -74,7 +74,7 @@ namespace NSFtoMBOX
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ImportViewAttachments(string db)
+		private void LoadToDoEntries(string viewName)
 		{
 			try
 			{
@@ -85,28 +85,25 @@ namespace NSFtoMBOX
 				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3440)); });
 				if (database != null)
 				{
-					NotesView view = database.GetView(db);
-					view.EntryCount.ToString();
+					NotesView view = database.GetView(viewName);
 					NotesViewEntryCollection allEntries = view.AllEntries;
-					allEntries.Count.ToString();
-					string join = "";
-					string tpsenderid = "";
+					string subject = "";
 					string category = "";
-					string bodycontents = "";
-					string mailsendtodisplay = "";
-					string emsgid = "";
-					string attstrname = "";
-					string head = "";
-					string pocopath = "";
-					int displaynumstr = 0;
+					string from = "";
+					string attachmentNames = "";
+					string messageId = "";
+					string startDate = "";
+					string dueDate = "";
+					string location = "";
+					int number = 0;
 					if (allEntries.Count > 100)
 					{
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
 					for (int i = 1; i <= allEntries.Count && WorkThread == System.Threading.Thread.CurrentThread; i++)
 					{
-						mailsendtodisplay = "";
-						bodycontents = tpsenderid = attstrname = join = head = pocopath = emsgid = "";
+						attachmentNames = "";
+						from = subject = startDate = dueDate = location = messageId = "";
 						NotesViewEntry nthEntry = allEntries.GetNthEntry(i);
 						NotesDocument document = nthEntry.Document;
 						object items = document.Items;
@@ -114,36 +111,35 @@ namespace NSFtoMBOX
 						{
 							if (item.Name == StringResources.GetString2(3330))
 							{
-								bodycontents = item.Text;
-								if (bodycontents.StartsWith(StringResources.GetString2(4928)))
+								from = item.Text;
+								if (from.StartsWith(StringResources.GetString2(4928)))
 								{
-									bodycontents = bodycontents.Replace(StringResources.GetString2(4928), "");
-									bodycontents = bodycontents.Replace(StringResources.GetString2(4938), "");
+									from = from.Replace(StringResources.GetString2(4928), "");
+									from = from.Replace(StringResources.GetString2(4938), "");
 								}
 							}
 							if (item.Name == StringResources.GetString2(3350))
 							{
-								tpsenderid = item.Text;
+								subject = item.Text;
 							}
 							if (item.Name == StringResources.GetString2(4946))
 							{
-								attstrname = item.Text;
-								join = attstrname;
+								startDate = item.Text;
 							}
 							if (item.Name == StringResources.GetString2(4976))
 							{
-								head = item.Text;
+								dueDate = item.Text;
 							}
 							if (item.Name == StringResources.GetString2(5002))
 							{
-								pocopath = item.Text;
+								location = item.Text;
 							}
 							if (item.Name == StringResources.GetString2(5032))
 							{
-								emsgid = item.Text;
+								messageId = item.Text;
 							}
 						}
-						List<AttachmentList> myList2 = new List<AttachmentList>();
+						List<AttachmentList> attachments = new List<AttachmentList>();
 						if (document.HasEmbedded)
 						{
 							object[] array = (object[])document.Items;
@@ -153,27 +149,27 @@ namespace NSFtoMBOX
 								{
 									object[] values = (object[])notesItem.Values;
 									string text = values[0].ToString();
-									mailsendtodisplay = mailsendtodisplay + text + StringResources.GetString2(5072);
-									string strFileName = text;
-									string text2 = TempDirectory + i;
-									Directory.CreateDirectory(text2);
-									string strFileFullNamePath = text2 + StringResources.GetString2(5078) + Path.GetFileName(text);
+									attachmentNames = attachmentNames + text + StringResources.GetString2(5072);
+									string fileName = text;
+									string folder = TempDirectory + i;
+									Directory.CreateDirectory(folder);
+									string filePath = folder + StringResources.GetString2(5078) + Path.GetFileName(text);
 									AttachmentList attachmentList = new AttachmentList();
-									attachmentList.fileName = strFileName;
-									attachmentList.filepath = strFileFullNamePath;
-									myList2.Add(attachmentList);
+									attachmentList.fileName = fileName;
+									attachmentList.filepath = filePath;
+									attachments.Add(attachmentList);
 									NotesEmbeddedObject attachment = document.GetAttachment(text);
-									attachment.ExtractFile(strFileFullNamePath);
+									attachment.ExtractFile(filePath);
 								}
 							}
 						}
-						displaynumstr++;
-						ListViewItem lvi = new ListViewItem(displaynumstr.ToString());
+						number++;
+						ListViewItem lvi = new ListViewItem(number.ToString());
 						lvi.SubItems.Add(StringResources.GetString2(3440));
-						lvi.SubItems.Add(bodycontents);
-						lvi.SubItems.Add(tpsenderid);
-						lvi.SubItems.Add(attstrname);
-						lvi.SubItems.Add(mailsendtodisplay);
+						lvi.SubItems.Add(from);
+						lvi.SubItems.Add(subject);
+						lvi.SubItems.Add(startDate);
+						lvi.SubItems.Add(attachmentNames);
 						ItemList.Invoke((MethodInvoker)delegate
 						{
 							ItemList.Items.Add(lvi);
@@ -183,20 +179,20 @@ namespace NSFtoMBOX
 							RefreshItemList();
 						});
 						currentRecord = new Models.MailRecord();
-						currentRecord.Number = displaynumstr;
-						currentRecord.Content = bodycontents;
-						currentRecord.Subject = tpsenderid;
+						currentRecord.Number = number;
+						currentRecord.Content = from;
+						currentRecord.Subject = subject;
 						currentRecord.Category = category;
-						currentRecord.SendTo = attstrname;
-						currentRecord.Recipients = join;
-						currentRecord.Header = head;
-						currentRecord.AttachmentNames = mailsendtodisplay;
-						if (myList2.Count > 0)
+						currentRecord.SendTo = startDate;
+						currentRecord.Recipients = startDate;
+						currentRecord.Header = dueDate;
+						currentRecord.AttachmentNames = attachmentNames;
+						if (attachments.Count > 0)
 						{
-							currentRecord.Attachments.Add(myList2);
+							currentRecord.Attachments.Add(attachments);
 						}
-						currentRecord.Location = pocopath;
-						currentRecord.MessageId = emsgid;
+						currentRecord.Location = location;
+						currentRecord.MessageId = messageId;
 						ListedRecords.Add(currentRecord);
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}
@@ -209,7 +205,7 @@ namespace NSFtoMBOX
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ImportViewItems(string db)
+		private void LoadCalendarEntries(string viewName)
 		{
 			try
 			{
@@ -220,44 +216,40 @@ namespace NSFtoMBOX
 				ItemList.Invoke((MethodInvoker)delegate { SetupColumns(StringResources.GetString2(3410)); });
 				if (database != null)
 				{
-					NotesView view = database.GetView(db);
-					view.EntryCount.ToString();
+					NotesView view = database.GetView(viewName);
 					NotesViewEntryCollection allEntries = view.AllEntries;
-					allEntries.Count.ToString();
-					string subjectstr = "";
-					string tpsenderid = "";
-					string mpFromnamestr = "";
+					string subject = "";
+					string chair = "";
 					string category = "";
-					string locationstr = "";
-					string emsgid = "";
-					string mqMsgId = "";
-					string attstrname = "";
-					string join = "";
-					string pocopath = "";
-					int displaynumstr = 0;
+					string location = "";
+					string messageId = "";
+					string from = "";
+					string attachmentNames = "";
+					string startDate = "";
+					string endDate = "";
+					int number = 0;
 					if (allEntries.Count > 100)
 					{
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = allEntries.Count; });
 					}
 					for (int i = 1; i <= allEntries.Count && WorkThread == System.Threading.Thread.CurrentThread; i++)
 					{
-						attstrname = "";
+						attachmentNames = "";
 						NotesViewEntry nthEntry = allEntries.GetNthEntry(i);
 						NotesDocument document = nthEntry.Document;
-						mqMsgId = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5084)));
-						if (mqMsgId.StartsWith(StringResources.GetString2(4928)))
+						from = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5084)));
+						if (from.StartsWith(StringResources.GetString2(4928)))
 						{
-							mqMsgId = mqMsgId.Replace(StringResources.GetString2(4928), "");
-							mqMsgId = mqMsgId.Replace(StringResources.GetString2(4938), "");
+							from = from.Replace(StringResources.GetString2(4928), "");
+							from = from.Replace(StringResources.GetString2(4938), "");
 						}
-						mpFromnamestr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3420)));
-						subjectstr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3350)));
-						join = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(4946)));
-						tpsenderid = join;
-						pocopath = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5096)));
-						locationstr = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5002)));
-						emsgid = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5032)));
-						List<AttachmentList> myList2 = new List<AttachmentList>();
+						chair = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3420)));
+						subject = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(3350)));
+						startDate = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(4946)));
+						endDate = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5096)));
+						location = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5002)));
+						messageId = ConvertToDisplayString(document.GetItemValue(StringResources.GetString2(5032)));
+						List<AttachmentList> attachments = new List<AttachmentList>();
 						if (document.HasEmbedded)
 						{
 							object[] array = (object[])document.Items;
@@ -267,28 +259,28 @@ namespace NSFtoMBOX
 								{
 									object[] values = (object[])notesItem.Values;
 									string text = values[0].ToString();
-									attstrname = attstrname + text + StringResources.GetString2(5072);
-									string strFileName = text;
-									string text2 = TempDirectory + i;
-									Directory.CreateDirectory(text2);
-									string strFileFullNamePath = text2 + StringResources.GetString2(5078) + Path.GetFileName(text);
+									attachmentNames = attachmentNames + text + StringResources.GetString2(5072);
+									string fileName = text;
+									string folder = TempDirectory + i;
+									Directory.CreateDirectory(folder);
+									string filePath = folder + StringResources.GetString2(5078) + Path.GetFileName(text);
 									AttachmentList attachmentList = new AttachmentList();
-									attachmentList.fileName = strFileName;
-									attachmentList.filepath = strFileFullNamePath;
-									myList2.Add(attachmentList);
+									attachmentList.fileName = fileName;
+									attachmentList.filepath = filePath;
+									attachments.Add(attachmentList);
 									NotesEmbeddedObject attachment = document.GetAttachment(text);
-									attachment.ExtractFile(strFileFullNamePath);
+									attachment.ExtractFile(filePath);
 								}
 							}
 						}
-						displaynumstr++;
-						ListViewItem lvi = new ListViewItem(displaynumstr.ToString());
+						number++;
+						ListViewItem lvi = new ListViewItem(number.ToString());
 						lvi.SubItems.Add(StringResources.GetString2(3410));
-						lvi.SubItems.Add(mqMsgId);
-						lvi.SubItems.Add(mpFromnamestr);
-						lvi.SubItems.Add(subjectstr);
-						lvi.SubItems.Add(tpsenderid);
-						lvi.SubItems.Add(attstrname);
+						lvi.SubItems.Add(from);
+						lvi.SubItems.Add(chair);
+						lvi.SubItems.Add(subject);
+						lvi.SubItems.Add(startDate);
+						lvi.SubItems.Add(attachmentNames);
 						ItemList.Invoke((MethodInvoker)delegate
 						{
 							ItemList.Items.Add(lvi);
@@ -298,21 +290,21 @@ namespace NSFtoMBOX
 							RefreshItemListView();
 						});
 						currentRecord = new Models.MailRecord();
-						currentRecord.Number = displaynumstr;
-						currentRecord.Content = mqMsgId;
-						currentRecord.FromName = mpFromnamestr;
-						currentRecord.Subject = subjectstr;
+						currentRecord.Number = number;
+						currentRecord.Content = from;
+						currentRecord.FromName = chair;
+						currentRecord.Subject = subject;
 						currentRecord.Category = category;
-						currentRecord.SendTo = tpsenderid;
-						currentRecord.Recipients = join;
-						currentRecord.Header = pocopath;
-						currentRecord.AttachmentNames = attstrname;
-						if (myList2.Count > 0)
+						currentRecord.SendTo = startDate;
+						currentRecord.Recipients = startDate;
+						currentRecord.Header = endDate;
+						currentRecord.AttachmentNames = attachmentNames;
+						if (attachments.Count > 0)
 						{
-							currentRecord.Attachments.Add(myList2);
+							currentRecord.Attachments.Add(attachments);
 						}
-						currentRecord.Location = locationstr;
-						currentRecord.MessageId = emsgid;
+						currentRecord.Location = location;
+						currentRecord.MessageId = messageId;
 						ListedRecords.Add(currentRecord);
 						statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = i; });
 					}

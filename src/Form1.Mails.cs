@@ -15,13 +15,13 @@ namespace NSFtoMBOX
     {
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void ExportView(string viewName)
+        private void LoadMails(string viewName)
         {
 
             NotesView view;
             List<AttachmentList> attachments;
             NotesViewEntryCollection entries;
-            int schleife;
+            int row;
             string htmlBody;
             string part;
             string plainText;
@@ -31,12 +31,12 @@ namespace NSFtoMBOX
             NotesItem bodyItem;
             string html;
             NotesMIMEEntity mime, child, next;
-            NotesViewEntry notneded;
-            string sender, recipients, copyTo, blindCopyTo, subject, attachmentFlag, attachmentNames, messageId;
-            NotesDocument notneededDoc;
-            string MessageIDString;
-            string[] MessageIDArray;
-            object[] ErgebnisArray, values;
+            NotesViewEntry mailEntry;
+            string sender, recipients, copyTo, blindCopyTo, subject, attachmentFlag, attachmentNames, date;
+            NotesDocument mailDocument;
+            string revisions;
+            string[] revisionDates;
+            object[] items, values;
             string fileName, folder, filePath;
             AttachmentList attachment;
 
@@ -59,7 +59,7 @@ namespace NSFtoMBOX
                         statusBar.Invoke((MethodInvoker)delegate { progressBar.Maximum = entries.Count; });
                     }
 
-                    for (schleife = 1; schleife <= entries.Count && WorkThread == System.Threading.Thread.CurrentThread; schleife++)
+                    for (row = 1; row <= entries.Count && WorkThread == System.Threading.Thread.CurrentThread; row++)
                     {
 
                         ListViewItem listItem;
@@ -69,7 +69,7 @@ namespace NSFtoMBOX
                         textBody = "";
                         try
                         {
-                            entry = entries.GetNthEntry(schleife);
+                            entry = entries.GetNthEntry(row);
                             if (entry != null)
                             {
                                 document = entry.Document;
@@ -183,32 +183,32 @@ namespace NSFtoMBOX
                             entry = null;
                         }
                         catch (Exception) { }
-                        notneded = entries.GetNthEntry(schleife);
+                        mailEntry = entries.GetNthEntry(row);
                         sender = "";
                         recipients = "";
                         copyTo = "";
                         blindCopyTo = "";
                         subject = "";
-                        messageId = "";
+                        date = "";
                         attachmentFlag = "";
                         attachmentNames = "";
-                        if (notneded != null)
+                        if (mailEntry != null)
                         {
 
                             try
                             {
-                                notneededDoc = notneded.Document;
+                                mailDocument = mailEntry.Document;
                                 if (textBody == "")
                                 {
-                                    textBody = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(5122)));
+                                    textBody = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(5122)));
                                 }
 
-                                subject = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6560)));
-                                recipients = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6578)));
-                                copyTo = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6594)));
-                                blindCopyTo = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6610)));
+                                subject = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6560)));
+                                recipients = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6578)));
+                                copyTo = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6594)));
+                                blindCopyTo = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6610)));
 
-                                sender = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(5084)));
+                                sender = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(5084)));
                                 if (sender.StartsWith(StringTable.Strings.GetString2(4928)))
                                 {
                                     sender = sender.Replace(StringTable.Strings.GetString2(4928), "");
@@ -216,38 +216,38 @@ namespace NSFtoMBOX
                                 }
                                 if (sender == "")
                                 {
-                                    sender = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(5650)));
+                                    sender = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(5650)));
                                 }
-                                messageId = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6414)));
-                                if (messageId == "")
+                                date = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6414)));
+                                if (date == "")
                                 {
-                                    messageId = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6636)));
+                                    date = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6636)));
                                 }
-                                if (messageId == "")
+                                if (date == "")
                                 {
-                                    MessageIDString = ConvertToDisplayString(notneededDoc.GetItemValue(StringTable.Strings.GetString2(6662)));
-                                    MessageIDArray = MessageIDString.Split(';');
-                                    if (MessageIDArray.Count() > 0)
+                                    revisions = ConvertToDisplayString(mailDocument.GetItemValue(StringTable.Strings.GetString2(6662)));
+                                    revisionDates = revisions.Split(';');
+                                    if (revisionDates.Count() > 0)
                                     {
-                                        messageId = MessageIDArray[0];
+                                        date = revisionDates[0];
                                     }
                                 }
 
                                 attachmentFlag = StringTable.Strings.GetString2(6686);
                                 attachmentNames = "";
                                 attachments = new List<AttachmentList>();
-                                if (notneededDoc.HasEmbedded)
+                                if (mailDocument.HasEmbedded)
                                 {
                                     attachmentFlag = StringTable.Strings.GetString2(6700);
-                                    ErgebnisArray = (object[])notneededDoc.Items;
-                                    foreach (NotesItem attachmentItem in ErgebnisArray)
+                                    items = (object[])mailDocument.Items;
+                                    foreach (NotesItem attachmentItem in items)
                                     {
                                         if (attachmentItem.Name.Equals(StringTable.Strings.GetString2(5058)))
                                         {
-                                            values = (object[])(object)attachmentItem.Values;
+                                            values = (object[])attachmentItem.Values;
                                             attachmentNames += values[0].ToString() + StringTable.Strings.GetString2(5072);
                                             fileName = values[0].ToString();
-                                            folder = TempDirectory + schleife.ToString();
+                                            folder = TempDirectory + row.ToString();
                                             Directory.CreateDirectory(folder);
                                             filePath = folder + StringTable.Strings.GetString2(5078) + Path.GetFileName(fileName);
                                             if (!IsInsideFolder(folder, filePath))
@@ -258,7 +258,7 @@ namespace NSFtoMBOX
                                             attachment.fileName = fileName;
                                             attachment.filepath = filePath;
                                             attachments.Add(attachment);
-                                            notneededDoc.GetAttachment(values[0].ToString()).ExtractFile(filePath);
+                                            mailDocument.GetAttachment(values[0].ToString()).ExtractFile(filePath);
                                         }
                                     }
                                 }
@@ -269,17 +269,17 @@ namespace NSFtoMBOX
 
                         }
 
-                        notneded = null;
+                        mailEntry = null;
 
 
-                        listItem = new ListViewItem(schleife.ToString());
+                        listItem = new ListViewItem(row.ToString());
 
 
                         listItem.SubItems.Add(StringTable.Strings.GetString2(3306));
                         listItem.SubItems.Add(sender);
                         listItem.SubItems.Add(recipients);
                         listItem.SubItems.Add(subject);
-                        listItem.SubItems.Add(messageId);
+                        listItem.SubItems.Add(date);
                         listItem.SubItems.Add(attachmentFlag);
                         ItemList.Invoke((MethodInvoker)delegate
                         {
@@ -287,7 +287,7 @@ namespace NSFtoMBOX
                         });
                         ItemList.Invoke(new MethodInvoker(RepaintItemList));
                         currentRecord = new Models.MailRecord();
-                        currentRecord.Number = schleife;
+                        currentRecord.Number = row;
                         currentRecord.FromName = sender;
                         currentRecord.Recipients = recipients;
                         currentRecord.CopyTo = copyTo;
@@ -295,14 +295,14 @@ namespace NSFtoMBOX
                         currentRecord.Subject = subject;
                         currentRecord.HtmlBody = htmlBody;
                         currentRecord.Content = textBody;
-                        currentRecord.MessageId = messageId;
+                        currentRecord.MessageId = date;
                         currentRecord.AttachmentNames = attachmentNames;
                         if (attachments.Count > 0)
                         {
                             currentRecord.Attachments.Add(attachments);
                         }
                         ListedRecords.Add(currentRecord);
-                        statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = schleife; });
+                        statusBar.Invoke((MethodInvoker)delegate { progressBar.Value = row; });
                     }
                 }
             }
@@ -382,7 +382,6 @@ namespace NSFtoMBOX
             }
             else
             {
-                Type atype = value.GetType();
                 return ((object[])value)[0].ToString();
             }
         }

@@ -453,7 +453,7 @@ namespace NSFtoMBOX
 
 				if (SelectedFolderName != "")
 				{
-					WorkThread = new Thread(new ThreadStart(WorkThreadFunction));
+					WorkThread = new Thread(new ThreadStart(LoadSelectedFolder));
 					WorkThread.Start();
 				}
 			}

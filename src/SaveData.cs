@@ -175,7 +175,7 @@ namespace NSFtoMBOX
                             ts = null;
 
                         }
-                        ts = new ThreadStart(CallToChildThread);
+                        ts = new ThreadStart(ExportCheckedFolders);
                         thr = new Thread(ts);
 
                         thr.Start();
@@ -195,7 +195,7 @@ namespace NSFtoMBOX
             }
         }
 
-        public void CallToChildThread()
+        public void ExportCheckedFolders()
         {
             try
             {
