@@ -523,7 +523,7 @@ namespace NSFtoMBOX
 
         private void NsfMailFolderToMboxConvertor(string folderpath)
         {
-            string Html1 = "";
+            string headers = "";
             string BodyM = "text/html";
             try
             {
@@ -574,19 +574,19 @@ namespace NSFtoMBOX
                             mboxfile = fileselected + @"\" + folderinfo.Name;
                             mboxfile += StringTable.Strings.GetString2(15586);
                         }
-                        StreamWriter BReader = new StreamWriter(mboxfile);
+                        StreamWriter mboxWriter = new StreamWriter(mboxfile);
 
                         for (int rowCount = 1; rowCount <= r1; rowCount++)
                         {
                             if (cancel == 1)
                             {
-                                BReader.Close();
+                                mboxWriter.Close();
                                 return;
                             }
 
                             string MessageBody = "";
-                            string markdowncontent = "";
-                            string sb = "";
+                            string part = "";
+                            string text = "";
                             string PlainText = "";
                             try
                             {
@@ -601,7 +601,7 @@ namespace NSFtoMBOX
                                         NotesMIMEEntity Body = val.GetMIMEEntity();
                                         if (Body != null)
                                         {
-                                            Html1 = Body.Headers.ToString();
+                                            headers = Body.Headers.ToString();
                                             if (Body.ContentType.ToString() == "multipart/mixed")
                                             {
                                                 for (NotesMIMEEntity ent = Body.GetFirstChildEntity(); ent != null;)
@@ -610,28 +610,28 @@ namespace NSFtoMBOX
                                                     {
                                                         if (ent.ContentSubType.ToString() == "html")
                                                         {
-                                                            markdowncontent = ent.ContentAsText;
-                                                            markdowncontent = GetStringBase64(markdowncontent);
-                                                            markdowncontent = markdowncontent.Replace(",<", "<");
-                                                            markdowncontent = markdowncontent.Replace("<" + Environment.NewLine, string.Empty);
-                                                            Body1 += markdowncontent;
+                                                            part = ent.ContentAsText;
+                                                            part = GetStringBase64(part);
+                                                            part = part.Replace(",<", "<");
+                                                            part = part.Replace("<" + Environment.NewLine, string.Empty);
+                                                            Body1 += part;
                                                         }
                                                         else if (ent.ContentSubType.ToString() == "plain")
                                                         {
-                                                            markdowncontent = ent.ContentAsText;
-                                                            sb += GetStringBase64(markdowncontent);
+                                                            part = ent.ContentAsText;
+                                                            text += GetStringBase64(part);
                                                         }
                                                     }
                                                     else if (ent.ContentSubType.ToString() == "html")
                                                     {
-                                                        markdowncontent = ent.ContentAsText;
-                                                        markdowncontent = markdowncontent.Replace(",<", "<");
-                                                        markdowncontent = markdowncontent.Replace("<" + Environment.NewLine, string.Empty);
-                                                        Body1 += markdowncontent;
+                                                        part = ent.ContentAsText;
+                                                        part = part.Replace(",<", "<");
+                                                        part = part.Replace("<" + Environment.NewLine, string.Empty);
+                                                        Body1 += part;
                                                     }
                                                     else if (ent.ContentSubType.ToString() == "plain")
                                                     {
-                                                        sb += ent.ContentAsText;
+                                                        text += ent.ContentAsText;
                                                     }
                                                     //Go deeper into the entity hierarchy, if lower level is present
                                                     NotesMIMEEntity childEnt = ent.GetFirstChildEntity();
@@ -660,16 +660,16 @@ namespace NSFtoMBOX
                                                     {
                                                         if (Body.ContentSubType.ToString() == "html")
                                                         {
-                                                            markdowncontent = Body.ContentAsText;
-                                                            markdowncontent = GetStringBase64(markdowncontent);
-                                                            markdowncontent = markdowncontent.Replace(",<", "<");
-                                                            markdowncontent = markdowncontent.Replace(StringTable.Strings.GetString2(6552), "");
-                                                            Body1 += markdowncontent;
+                                                            part = Body.ContentAsText;
+                                                            part = GetStringBase64(part);
+                                                            part = part.Replace(",<", "<");
+                                                            part = part.Replace(StringTable.Strings.GetString2(6552), "");
+                                                            Body1 += part;
                                                         }
                                                         else if (Body.ContentSubType.ToString() == "plain")
                                                         {
-                                                            markdowncontent = Body.ContentAsText;
-                                                            sb += GetStringBase64(markdowncontent);
+                                                            part = Body.ContentAsText;
+                                                            text += GetStringBase64(part);
                                                         }
                                                     }
                                                     catch (Exception)
@@ -686,7 +686,7 @@ namespace NSFtoMBOX
                                                         }
                                                         else if (Body.ContentSubType.ToString() == "plain")
                                                         {
-                                                            sb += Body.ContentAsText;
+                                                            text += Body.ContentAsText;
                                                         }
                                                     }
                                                     catch (Exception)
@@ -700,7 +700,7 @@ namespace NSFtoMBOX
                                             }
                                         }
                                         MessageBody = Body1;
-                                        PlainText = sb;
+                                        PlainText = text;
                                     }
                                 }
                             }
@@ -712,7 +712,7 @@ namespace NSFtoMBOX
                             string Subject = "";
                             string from = "";
                             string to = "";
-                            string From1 = "";
+                            string date = "";
                             string Attachment = "";
                             if (notesviewentry1 != null)
                             {
@@ -736,18 +736,18 @@ namespace NSFtoMBOX
                                         from = from.Replace(StringTable.Strings.GetString2(4938), "");
                                     }
 
-                                    From1 = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6414)));
-                                    if (From1 == "")
+                                    date = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6414)));
+                                    if (date == "")
                                     {
-                                        From1 = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6636)));
+                                        date = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6636)));
                                     }
-                                    if (From1 == "")
+                                    if (date == "")
                                     {
-                                        string D1 = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6662)));
-                                        string[] Dsplit = D1.Split(';');
-                                        if (Dsplit.Count() > 0)
+                                        string revisions = returnstringvalue(notesviewdocument1.GetItemValue(StringTable.Strings.GetString2(6662)));
+                                        string[] revisionDates = revisions.Split(';');
+                                        if (revisionDates.Count() > 0)
                                         {
-                                            From1 = Dsplit[0];
+                                            date = revisionDates[0];
                                         }
                                     }
 
@@ -843,7 +843,7 @@ namespace NSFtoMBOX
                                     {
                                         emlpath = path + @"\" + FilePath.Substring(0, Math.Min(50, FilePath.Length)) + "_" + rowCount.ToString() + ".eml";
                                     }
-                                    CreateMimemessage(emlpath, Html1, MessageBody, BodyM, Attachment, from, to, From1, Subject);
+                                    CreateMimemessage(emlpath, headers, MessageBody, BodyM, Attachment, from, to, date, Subject);
                                 }
                                 else
                                 {
@@ -852,18 +852,18 @@ namespace NSFtoMBOX
                                     {
                                         emlpath = fileselected + @"\" + FilePath.Substring(0, Math.Min(50, FilePath.Length)) + "_" + rowCount.ToString() + ".eml";
                                     }
-                                    CreateMimemessage(emlpath, Html1, MessageBody, BodyM, Attachment, from, to, From1, Subject);
+                                    CreateMimemessage(emlpath, headers, MessageBody, BodyM, Attachment, from, to, date, Subject);
                                 }
 
-                                string letter2 = StringTable.Strings.GetString2(15618) + System.DateTime.Now.ToString();
+                                string fromLine = StringTable.Strings.GetString2(15618) + System.DateTime.Now.ToString();
                                 StreamReader reader = new StreamReader(emlpath);
-                                string son = reader.ReadToEnd();
+                                string message = reader.ReadToEnd();
                                 reader.Close();
 
-                                BReader.Write(letter2);
-                                BReader.WriteLine();
-                                BReader.Write(son);
-                                BReader.WriteLine();
+                                mboxWriter.Write(fromLine);
+                                mboxWriter.WriteLine();
+                                mboxWriter.Write(message);
+                                mboxWriter.WriteLine();
 
                                 System.IO.File.Delete(emlpath);
                                 Tmplabel.Invoke(new MethodInvoker(delegate { Tmplabel.Text = "Exporting Mail" + rowCount.ToString() + " from path" + emlpath; }));
@@ -873,7 +873,7 @@ namespace NSFtoMBOX
 
                         notesviewCollection1 = null;
                         notesviewCollect123 = null;
-                        BReader.Close();
+                        mboxWriter.Close();
                     }
                 }
             }
