@@ -21,14 +21,14 @@ namespace NSFtoMBOX
         private System.Windows.Forms.Label sourceLabel;
         private System.Windows.Forms.Label destinationLabel;
         private System.Windows.Forms.Label pathCaptionLabel;
-        private System.Windows.Forms.Label progressLabel;
-        private System.Windows.Forms.Label pathLabel;
-        private System.Windows.Forms.Label sizeLabel;
+        private System.Windows.Forms.Label dateValueLabel;
+        private System.Windows.Forms.Label fromLabel;
+        private System.Windows.Forms.Label subjectLabel;
         private System.Windows.Forms.Label dateLabel;
         private System.Windows.Forms.TabControl tabs;
         private System.Windows.Forms.TabPage logTab;
         private System.Windows.Forms.TabPage detailsTab;
-        private System.Windows.Forms.RichTextBox logBox;
+        private System.Windows.Forms.RichTextBox messageTextBox;
         private System.Windows.Forms.SplitContainer detailSplitContainer;
         private System.Windows.Forms.ListView IconListView;
         private System.Windows.Forms.ToolStripButton openButton;

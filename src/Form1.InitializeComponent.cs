@@ -20,17 +20,17 @@ namespace NSFtoMBOX
 			this.LoadingLabel = new System.Windows.Forms.Label();
 			this.IconListView = new System.Windows.Forms.ListView();
 			this.pathCaptionLabel = new System.Windows.Forms.Label();
-			this.pathLabel = new System.Windows.Forms.Label();
+			this.fromLabel = new System.Windows.Forms.Label();
 			this.dateLabel = new System.Windows.Forms.Label();
 			this.sourceLabel = new System.Windows.Forms.Label();
-			this.sizeLabel = new System.Windows.Forms.Label();
-			this.progressLabel = new System.Windows.Forms.Label();
+			this.subjectLabel = new System.Windows.Forms.Label();
+			this.dateValueLabel = new System.Windows.Forms.Label();
 			this.destinationLabel = new System.Windows.Forms.Label();
 			this.tabs = new System.Windows.Forms.TabControl();
 			this.logTab = new System.Windows.Forms.TabPage();
 			this.messageBrowser = new System.Windows.Forms.WebBrowser();
 			this.detailsTab = new System.Windows.Forms.TabPage();
-			this.logBox = new System.Windows.Forms.RichTextBox();
+			this.messageTextBox = new System.Windows.Forms.RichTextBox();
 			this.statusBar = new System.Windows.Forms.StatusStrip();
 			this.progressBar = new System.Windows.Forms.ToolStripProgressBar();
 			this.statusSpacerLabel = new System.Windows.Forms.ToolStripStatusLabel();
@@ -139,11 +139,11 @@ namespace NSFtoMBOX
 			this.detailSplitContainer.Panel1.Controls.Add(this.LoadingLabel);
 			this.detailSplitContainer.Panel1.Controls.Add(this.IconListView);
 			this.detailSplitContainer.Panel1.Controls.Add(this.pathCaptionLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.pathLabel);
+			this.detailSplitContainer.Panel1.Controls.Add(this.fromLabel);
 			this.detailSplitContainer.Panel1.Controls.Add(this.dateLabel);
 			this.detailSplitContainer.Panel1.Controls.Add(this.sourceLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.sizeLabel);
-			this.detailSplitContainer.Panel1.Controls.Add(this.progressLabel);
+			this.detailSplitContainer.Panel1.Controls.Add(this.subjectLabel);
+			this.detailSplitContainer.Panel1.Controls.Add(this.dateValueLabel);
 			this.detailSplitContainer.Panel1.Controls.Add(this.destinationLabel);
 			this.detailSplitContainer.Panel2.Controls.Add(this.tabs);
 			this.detailSplitContainer.Size = new System.Drawing.Size(546, 198);
@@ -177,12 +177,12 @@ namespace NSFtoMBOX
 			this.pathCaptionLabel.Size = new System.Drawing.Size(42, 13);
 			this.pathCaptionLabel.TabIndex = 3;
 			this.pathCaptionLabel.Text = StringTable.Strings.GetString2(322);
-			this.pathLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.fromLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.pathLabel.Location = new System.Drawing.Point(51, 9);
-			this.pathLabel.Name = StringTable.Strings.GetString2(338);
-			this.pathLabel.Size = new System.Drawing.Size(295, 16);
-			this.pathLabel.TabIndex = 6;
+			this.fromLabel.Location = new System.Drawing.Point(51, 9);
+			this.fromLabel.Name = StringTable.Strings.GetString2(338);
+			this.fromLabel.Size = new System.Drawing.Size(295, 16);
+			this.fromLabel.TabIndex = 6;
 			this.dateLabel.AutoSize = true;
 			this.dateLabel.Location = new System.Drawing.Point(367, 49);
 			this.dateLabel.Name = StringTable.Strings.GetString2(352);
@@ -198,19 +198,19 @@ namespace NSFtoMBOX
 			this.sourceLabel.Size = new System.Drawing.Size(38, 13);
 			this.sourceLabel.TabIndex = 1;
 			this.sourceLabel.Text = StringTable.Strings.GetString2(410);
-			this.sizeLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.subjectLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.sizeLabel.Location = new System.Drawing.Point(56, 33);
-			this.sizeLabel.Name = StringTable.Strings.GetString2(424);
-			this.sizeLabel.Size = new System.Drawing.Size(290, 16);
-			this.sizeLabel.TabIndex = 7;
-			this.progressLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.progressLabel.AutoSize = true;
-			this.progressLabel.Location = new System.Drawing.Point(395, 9);
-			this.progressLabel.Name = StringTable.Strings.GetString2(444);
-			this.progressLabel.Size = new System.Drawing.Size(19, 13);
-			this.progressLabel.TabIndex = 2;
-			this.progressLabel.Text = StringTable.Strings.GetString2(458);
+			this.subjectLabel.Location = new System.Drawing.Point(56, 33);
+			this.subjectLabel.Name = StringTable.Strings.GetString2(424);
+			this.subjectLabel.Size = new System.Drawing.Size(290, 16);
+			this.subjectLabel.TabIndex = 7;
+			this.dateValueLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.dateValueLabel.AutoSize = true;
+			this.dateValueLabel.Location = new System.Drawing.Point(395, 9);
+			this.dateValueLabel.Name = StringTable.Strings.GetString2(444);
+			this.dateValueLabel.Size = new System.Drawing.Size(19, 13);
+			this.dateValueLabel.TabIndex = 2;
+			this.dateValueLabel.Text = StringTable.Strings.GetString2(458);
 			this.destinationLabel.AutoSize = true;
 			this.destinationLabel.Font = new System.Drawing.Font(StringTable.Strings.GetString2(262), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.destinationLabel.Location = new System.Drawing.Point(3, 33);
@@ -243,7 +243,7 @@ namespace NSFtoMBOX
 			this.messageBrowser.Size = new System.Drawing.Size(530, 76);
 			this.messageBrowser.TabIndex = 0;
 			this.messageBrowser.Url = new System.Uri("", System.UriKind.Relative);
-			this.detailsTab.Controls.Add(this.logBox);
+			this.detailsTab.Controls.Add(this.messageTextBox);
 			this.detailsTab.Location = new System.Drawing.Point(4, 4);
 			this.detailsTab.Name = StringTable.Strings.GetString2(598);
 			this.detailsTab.Padding = new System.Windows.Forms.Padding(3);
@@ -251,14 +251,14 @@ namespace NSFtoMBOX
 			this.detailsTab.TabIndex = 1;
 			this.detailsTab.Text = StringTable.Strings.GetString2(616);
 			this.detailsTab.UseVisualStyleBackColor = true;
-			this.logBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.logBox.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.logBox.Font = new System.Drawing.Font(StringTable.Strings.GetString2(638), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.logBox.Location = new System.Drawing.Point(3, 3);
-			this.logBox.Name = StringTable.Strings.GetString2(656);
-			this.logBox.Size = new System.Drawing.Size(530, 76);
-			this.logBox.TabIndex = 10;
-			this.logBox.Text = "";
+			this.messageTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.messageTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.messageTextBox.Font = new System.Drawing.Font(StringTable.Strings.GetString2(638), 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.messageTextBox.Location = new System.Drawing.Point(3, 3);
+			this.messageTextBox.Name = StringTable.Strings.GetString2(656);
+			this.messageTextBox.Size = new System.Drawing.Size(530, 76);
+			this.messageTextBox.TabIndex = 10;
+			this.messageTextBox.Text = "";
 			this.statusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.progressBar,
             this.statusSpacerLabel,

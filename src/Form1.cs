@@ -465,10 +465,10 @@ namespace NSFtoMBOX
 
 		private void ShowSelectedMessage(object sender, System.EventArgs e)
 		{
-			pathLabel.Text = "";
-			progressLabel.Text = "";
-			sizeLabel.Text = "";
-			logBox.Text = "";
+			fromLabel.Text = "";
+			dateValueLabel.Text = "";
+			subjectLabel.Text = "";
+			messageTextBox.Text = "";
 			messageBrowser.DocumentText = "";
 			IconListView.Items.Clear();
 			if (ItemList.SelectedIndices.Count == 0 || ItemList.SelectedIndices[0] >= ListedRecords.Count())
@@ -488,10 +488,10 @@ namespace NSFtoMBOX
 			{
 				text = CleanMessageText(record.HtmlBody);
 			}
-			pathLabel.Text = record.FromName ?? record.Content ?? (record.Field26 == "" ? record.Field46 : record.Field26);
-			progressLabel.Text = record.MessageId;
-			sizeLabel.Text = record.Subject;
-			logBox.Text = text;
+			fromLabel.Text = record.FromName ?? record.Content ?? (record.Field26 == "" ? record.Field46 : record.Field26);
+			dateValueLabel.Text = record.MessageId;
+			subjectLabel.Text = record.Subject;
+			messageTextBox.Text = text;
 			messageBrowser.DocumentText = string.IsNullOrEmpty(record.HtmlBody) ? text : record.HtmlBody;
 			foreach (string name in (record.AttachmentNames ?? "").Split(';'))
 			{

@@ -16,8 +16,8 @@ namespace NSFtoMBOX.Tests
 
         private static string[] Pane(Ui ui)
         {
-            return new[] { "pathLabel", "progressLabel", "sizeLabel" }.Select(l => ui.Control<Label>(l).Text)
-                .Concat(new[] { ui.Control<RichTextBox>("logBox").Text })
+            return new[] { "fromLabel", "dateValueLabel", "subjectLabel" }.Select(l => ui.Control<Label>(l).Text)
+                .Concat(new[] { ui.Control<RichTextBox>("messageTextBox").Text })
                 .Concat(ui.Control<ListView>("IconListView").Items.Cast<ListViewItem>().Select(i => i.Text)).ToArray();
         }
 
@@ -30,8 +30,8 @@ namespace NSFtoMBOX.Tests
                 list.Items[2].Selected = true;
                 Assert.Equal(new[] { "Dana White/Acme", "2024-03-03 14:00:00", "Meeting agenda", "Please find the agenda attached.", "agenda.txt" }, Pane(ui));
                 list.Items[1].Selected = true;
-                Assert.Equal("Quarterly numbers are in.", ui.Control<RichTextBox>("logBox").Text.Trim());
-                Assert.Equal("Carl Jones/Acme", ui.Control<Label>("pathLabel").Text);
+                Assert.Equal("Quarterly numbers are in.", ui.Control<RichTextBox>("messageTextBox").Text.Trim());
+                Assert.Equal("Carl Jones/Acme", ui.Control<Label>("fromLabel").Text);
                 list.SelectedItems.Clear();
                 Assert.All(Pane(ui), Assert.Empty);
                 list.Items[2].Selected = true;
@@ -47,8 +47,8 @@ namespace NSFtoMBOX.Tests
             {
                 ListView list = ui.Select(@"System Folders\Contacts", 2);
                 list.Items[0].Selected = true;
-                Assert.Equal("Ann Smith", ui.Control<Label>("pathLabel").Text);
-                string text = ui.Control<RichTextBox>("logBox").Text;
+                Assert.Equal("Ann Smith", ui.Control<Label>("fromLabel").Text);
+                string text = ui.Control<RichTextBox>("messageTextBox").Text;
                 Assert.Contains("ann@example.com", text);
                 Assert.Contains("+1 555 0101", text);
             }
