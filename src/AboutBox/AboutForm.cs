@@ -23,8 +23,7 @@ namespace AboutBox
 			if (customAttributes.Length > 0)
 			{
 				AssemblyTitleAttribute assemblyTitleAttribute = (AssemblyTitleAttribute)customAttributes[0];
-				bool flag = assemblyTitleAttribute.Title != "";
-				if (flag)
+				if (assemblyTitleAttribute.Title != "")
 				{
 					return assemblyTitleAttribute.Title;
 				}
@@ -40,9 +39,8 @@ namespace AboutBox
 		public string GetAssemblyDescription()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -56,9 +54,8 @@ namespace AboutBox
 		public string GetAssemblyProduct()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyProductAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -72,9 +69,8 @@ namespace AboutBox
 		public string GetAssemblyCopyright()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -88,9 +84,8 @@ namespace AboutBox
 		public string GetAssemblyCompany()
 		{
 			object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
-			bool flag = customAttributes.Length == 0;
 			string result;
-			if (flag)
+			if (customAttributes.Length == 0)
 			{
 				result = "";
 			}
@@ -123,8 +118,7 @@ namespace AboutBox
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
