@@ -174,7 +174,7 @@ namespace NSFtoMBOX
                 saveDialog.treeView = folderTree;
                 saveDialog.defolderlist = SpecialFolders;
                 saveDialog.sysdefolderlist = OtherFolders;
-                saveDialog.userdefolderlist = RootFolders;
+                saveDialog.userdefolderlist = UserFolders;
                 saveDialog.SoftwareAs = StatusText;
                 saveDialog.StartPosition = FormStartPosition.CenterScreen;
 

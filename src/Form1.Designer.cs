@@ -63,7 +63,7 @@ namespace NSFtoMBOX
         private Domino.NotesDatabase database;
         private ListOfFolder SpecialFolders;
         private ListOfFolder OtherFolders;
-        private ListOfFolder RootFolders;
+        private ListOfFolder UserFolders;
         private Storage.ResultStore ListedRecords;
         private FolderList CurrentFolder;
         private Models.MailRecord currentRecord;

@@ -158,7 +158,7 @@ namespace NSFtoMBOX
 				{
 					SpecialFolders = null;
 					OtherFolders = null;
-					RootFolders = null;
+					UserFolders = null;
 					try
 					{
                         if (WorkThread.IsAlive &&
@@ -179,7 +179,7 @@ namespace NSFtoMBOX
 						
 					SpecialFolders = new ListOfFolder();
 					OtherFolders = new ListOfFolder();
-					RootFolders = new ListOfFolder();
+					UserFolders = new ListOfFolder();
 					
 					StatusLabel.Text = StringTable.Strings.GetString2(3656);
 					LoadingLabel.Visible = true;
@@ -232,7 +232,7 @@ namespace NSFtoMBOX
 									CurrentFolder.type = StringTable.Strings.GetString2(4094);
 									ViewName = StringTable.Strings.GetString2(4106) + ViewName;
 									CurrentFolder.folderpath = ViewName;
-									RootFolders.Add(CurrentFolder);
+									UserFolders.Add(CurrentFolder);
 								}
 								else
 								{
@@ -279,16 +279,16 @@ namespace NSFtoMBOX
 
 				for (int i = 0; i < SpecialFolders.Count; i++)
 				{
-					FolderList fl1 = (FolderList)SpecialFolders.Retrieve(i);
+					FolderList fl1 = SpecialFolders.Retrieve(i);
 					string folderpath = fl1.folderpath;
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4744), "");
 					AddPathNodes(folderTree, folderpath, '\\');
 				}
-				for (int i = 0; i < RootFolders.Count; i++)
+				for (int i = 0; i < UserFolders.Count; i++)
 				{
-					FolderList fl2 = (FolderList)RootFolders.Retrieve(i);
+					FolderList fl2 = UserFolders.Retrieve(i);
 					string folderpath = fl2.folderpath;
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
@@ -298,7 +298,7 @@ namespace NSFtoMBOX
 
 				for (int i = 0; i < OtherFolders.Count; i++)
 				{
-					FolderList fl3 = (FolderList)OtherFolders.Retrieve(i);
+					FolderList fl3 = OtherFolders.Retrieve(i);
 					string folderpath = fl3.folderpath;
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 					folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
@@ -402,7 +402,7 @@ namespace NSFtoMBOX
 				{
 					for (int i = 0; i < SpecialFolders.Count; i++)
 					{
-						FolderList fl1 = (FolderList)SpecialFolders.Retrieve(i);
+						FolderList fl1 = SpecialFolders.Retrieve(i);
 						string folderpath = fl1.folderpath;
 						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 						folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
@@ -417,7 +417,7 @@ namespace NSFtoMBOX
 					{
 						for (int i = 0; i < OtherFolders.Count; i++)
 						{
-							FolderList fl2 = (FolderList)OtherFolders.Retrieve(i);
+							FolderList fl2 = OtherFolders.Retrieve(i);
 							string folderpath = fl2.folderpath;
 							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
@@ -435,9 +435,9 @@ namespace NSFtoMBOX
 					}
 					if (SelectedFolderName == "")
 					{
-						for (int i = 0; i < RootFolders.Count; i++)
+						for (int i = 0; i < UserFolders.Count; i++)
 						{
-							FolderList fl3 = (FolderList)RootFolders.Retrieve(i);
+							FolderList fl3 = UserFolders.Retrieve(i);
 							string folderpath = fl3.folderpath;
 							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4088), "");
 							folderpath = folderpath.Replace(StringTable.Strings.GetString2(4738), "");
