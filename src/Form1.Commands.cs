@@ -199,7 +199,6 @@ namespace NSFtoMBOX
                     if (WorkThread != null)
                     {
                         StopWorkThread();
-                        WorkThread = null;
                     }
                 }
             }
